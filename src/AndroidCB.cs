@@ -1,0 +1,93 @@
+using UnityEngine;
+
+using System;
+using System.Collections;
+using Prime31;
+
+public class AndroidCB : CommonCB
+{
+	string aid = string.Empty;
+	string asig = string.Empty;
+
+	public override void Init(string appId, string appSignature)
+	{
+		INIT(appId, appSignature);
+		aid = appId;
+		asig = appSignature;
+		// Credentials are stored first because the actual SDK init may run later in the coroutine.
+		StartCoroutine(DelayedInit());
+	}
+
+	IEnumerator DelayedInit()
+	{
+		// On low-spec Kindle devices the init is held back ten seconds.
+		if (AndroidUtils.getLowSpecKindle())
+		{
+			yield return new WaitForSeconds(10);
+		}
+		Debug.Log("Chartboost Init");
+		ChartboostAndroid.init(aid, asig, true);
+	}
+
+	/// <summary>
+	/// Returns false without calling back when the location has nothing cached.
+	/// </summary>
+	public override bool ShowInterstitial(string location, Action onCompletionAction)
+	{
+		Debug.Log("Chartboost Show Interstitial " + IsInterstitialCached(location));
+		if (IsInterstitialCached(location))
+		{
+			SHOW_INTERSTITIAL_BEGIN(location, onCompletionAction);
+			
+			// done is declared before onFinished so the handler can unsubscribe itself after the
+			// first finish event.
+			Action done = null;
+			Action<string, string> onFinished = delegate(string loc, string s)
+			{
+				done();
+				SHOW_INTERSTITIAL_END();
+			};
+			done = delegate
+			{
+				ChartboostAndroidManager.didFinishInterstitialEvent -= onFinished;
+			};
+			ChartboostAndroidManager.didFinishInterstitialEvent += onFinished;
+			ChartboostAndroid.showInterstitial(location);
+			
+			return true;
+		}
+		return false;
+	}
+
+	public override void ShowMoreApps(Action onCompletionAction)
+	{
+		SHOW_MORE_APPS_BEGIN(onCompletionAction);
+		
+		Action done = null;
+		Action<string, string> onFinished = delegate(string loc, string s)
+		{
+			switch (s)
+			{
+			// Only "close" ends the page; dismiss and click leave the handler subscribed.
+			case "dismiss":
+				break;
+				
+			case "close":
+				done();
+				SHOW_MORE_APPS_END();
+				break;
+				
+			case "click":
+				break;
+			default:
+				break;
+			}
+		};
+		done = delegate
+		{
+			ChartboostAndroidManager.didFinishMoreAppsEvent -= onFinished;
+		};
+		ChartboostAndroidManager.didFinishMoreAppsEvent += onFinished;
+		ChartboostAndroid.showMoreApps("None");
+	}
+}

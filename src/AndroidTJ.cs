@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Android-specific Tapjoy code.
+/// </summary>
+public class AndroidTJ : CommonTJ
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// iOS-specific Tapjoy code.
+/// </summary>
+public class iOSTJ : CommonTJ
+{
+}
