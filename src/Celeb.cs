@@ -95,7 +95,7 @@ public class Celeb : MonoBehaviour
             Image image = button.GetComponent<Image>();
             if (image == null)
             {
-                image = button.AddComponent<Image>();
+                image = button.gameObject.AddComponent<Image>();
             }
             image.sprite = SpriteLibrary.instance.InstantiateSprite(spriteName);
             return true;

@@ -158,7 +158,7 @@ public class Popup : MonoBehaviour
 				for (int j = 0; j < itemCount; j++) {
 					checkPurchaseOptionOn (j, obj, purchasetype.STAR_PURCHASE);
 				}
-				canShowVideoAd = VideoAdHelper.instance.CanShowVideoAd (VideoAdHelper.VideoId.Coins);
+				canShowVideoAd = VideoAdHelper.instance.CanShowVideoAd (VideoAdHelper.VideoId.Stars);
 
 				bodgeVals ();
 
@@ -506,7 +506,7 @@ public class Popup : MonoBehaviour
 	private bool arePurchasesAvailable()
 	{
 		if (!Main.comp.doWeHaveOurProducts ()) {
-			if (Main.comp.requestProductsStatus == Main.PRODUCTSStatus.PRODUCTS_START
+			if (Main.comp.requestProductsStatus == Main.PRODUCTSStatus.PRODUCTS_KICK_FAIL
 			|| Main.comp.requestProductsStatus == Main.PRODUCTSStatus.PRODUCTS_FAIL) {
 				Main.comp.doRequestProducts ();
 			}
@@ -909,7 +909,7 @@ public class Popup : MonoBehaviour
 		image = obj.GetComponent<PopupMisc>().FreeCoinsAdImage.GetComponent<Image>();
 		image.sprite = obj.GetComponent<PopupMisc> ().Star_Store_Free;
 
-		canShowVideoAd = VideoAdHelper.instance.CanShowVideoAd (VideoAdHelper.VideoId.Coins);
+		canShowVideoAd = VideoAdHelper.instance.CanShowVideoAd (VideoAdHelper.VideoId.Stars);
 
 		bodgeVals ();
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Ext;
 using Toolbox;
 using UnityEngine;
 
@@ -20,6 +19,9 @@ namespace Toolbox
 
 		private static MonoBehaviour _surrogate;
 
+		// Unity refuses to add MonoBehaviour itself, so the surrogate is this empty subclass.
+		private sealed class Surrogate : MonoBehaviour {}
+
 		/// <summary>
 		/// The static constructor runs on first use of the class, so that first use must happen on
 		/// the main thread after a scene is loaded.
@@ -29,7 +31,7 @@ namespace Toolbox
 			GameObject go = new GameObject ("[Toolbox.Coroutines.Surrogate]");
 			// The surrogate object is never marked DontDestroyOnLoad here, so loading a scene can
 			// destroy it and leave surrogate null.
-			_surrogate = go.AddComponent<MonoBehaviour> ();
+			_surrogate = go.AddComponent<Surrogate> ();
 		}
 
 		//

@@ -18,6 +18,9 @@ namespace Toolbox
 		
 		private static WWW _www;
 
+		// Unity refuses to add MonoBehaviour itself, so the proxy is this empty subclass.
+		private sealed class Proxy : MonoBehaviour {}
+
 		//
 		//	Download Public Data
 		//
@@ -109,7 +112,7 @@ namespace Toolbox
 				// This is a throwaway host for the coroutine; it is destroyed when the download
 				// ends.
 				GameObject go = new GameObject ("[Toolbox.Download.Proxy]");
-				MonoBehaviour mb = go.AddComponent <MonoBehaviour> ();
+				MonoBehaviour mb = go.AddComponent <Proxy> ();
 				mb.StartCoroutine (DownloadCoroutine (url, timeOut, context, action, go));
 			}
 		}
