@@ -540,6 +540,7 @@ public class PlayerProgress
                 if (saveAllLetters == true)
                 {
                     saveAllLetters = false;
+                    letterAndSlotIndex = 0;
                     for (j = 0; j < 24; j++)
                     {
                         Aprefix = currentQuestionLettersUsed_PrefsKey + issueselected * 24 + j;

@@ -1,0 +1,78 @@
+// The developer scenes: the control panel bench (ControlPanel), the 3x3 picture grid (CelebPanels), the colour
+// presets check (Presets) and the log stress test (LogTest), built from the components made for them.
+using UnityEngine;
+using UnityEngine.UI;
+using static SceneKit;
+
+public static class DevScenes
+{
+	public static void Register()
+	{
+		Engine.RegisterScene("ControlPanel", ControlPanel);
+		Engine.RegisterScene("CelebPanels", CelebPanels);
+		Engine.RegisterScene("Presets", Presets);
+		Engine.RegisterScene("LogTest", LogTest);
+	}
+
+	/// The control panel with its drawers: the apps list, the system information and the PNG bench.
+	static void ControlPanel()
+	{
+		Add<TestControlPanel>(Obj("TestControlPanel"));
+		Add<TestApps>(Obj("TestApps"));
+		Add<Common.Support.UnitySystemInfoControlPanel>(Obj("UnitySystemInfoControlPanel"));
+		Add<DownloadPNG>(Obj("DownloadPNG"));
+	}
+
+	/// The grid: CelebPanels lays out nine copies of the panel prefab on the foreground; a tap on a panel
+	/// shows its picture (bundled, cached or downloaded) and the next frees it.
+	static void CelebPanels()
+	{
+		var root = Obj("CelebPanels");
+		var grid = Add<global::CelebPanels>(root);
+		var foreground = Obj("Foreground", root);
+		Add<CanvasGroup>(foreground);
+		grid.foreground = foreground.GetComponent<RectTransform>();
+
+		// The prefab: kept under an inactive holder, as an asset is not in the scene.
+		var prefabs = Obj("Prefabs", null, false);
+		var tpl = Obj("CelebPanel", prefabs);
+		var panel = Add<CelebPanel>(tpl);
+		Img(tpl, "CelebPanel");
+		panel.button = Btn(tpl, null);
+		Add<PanelButton>(tpl);
+		panel.text = Label(tpl, "text", "");
+		panel.loading = Img(tpl, "loading", "loading");
+		panel.picture = Obj("picture", tpl);
+		grid.prefab = panel;
+
+		Add<SpriteLibrary>(Obj("SpriteLibrary"));
+		var textures = Add<TextureLibrary>(Obj("TextureLibrary"));
+		if (!string.IsNullOrEmpty(GameHost.options.imageUrl))
+		{
+			string url = GameHost.options.imageUrl;
+			textures.baseURL = url.EndsWith("/") ? url : url + "/";
+		}
+	}
+
+	static void Presets()
+	{
+		Add<TestPresets>(Obj("TestPresets"));
+	}
+
+	static void LogTest()
+	{
+		Add<global::LogTest>(Obj("LogTest"));
+	}
+}
+
+/// The panel prefab's button calls OnButton of its own panel (a copy's button, its copy's panel).
+public class PanelButton : MonoBehaviour
+{
+	void Start()
+	{
+		var button = GetComponent<Button>();
+		var panel = GetComponent<CelebPanel>();
+		button.onClick = new Button.ButtonClickedEvent();
+		button.onClick.AddListener(panel.OnButton);
+	}
+}

@@ -1,0 +1,9 @@
+namespace IAP
+{
+	public enum PurchaseResult
+	{
+		Success,
+		Failed,
+		Cancelled
+	}
+}

@@ -1,0 +1,9 @@
+namespace IAP
+{
+	public enum PurchaseState
+	{
+		Purchased,
+		Cancelled,
+		Refunded
+	}
+}

@@ -1,0 +1,307 @@
+// Stand-in for Unity's Animator (states declared by the scene builder with AddState; SetTrigger plays a state
+// for its length, calls its events, then returns to idle ""), AudioSource and AudioClip (silent: a clip
+// "plays" for its length in game time), Camera and ScriptableObject.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public struct AnimatorStateInfo
+	{
+		readonly string name;
+
+		internal AnimatorStateInfo(string name, float length, float normalizedTime)
+		{
+			this.name = name;
+			this.length = length;
+			this.normalizedTime = normalizedTime;
+		}
+
+		public float length { get; private set; }
+		public float normalizedTime { get; private set; }
+		public int shortNameHash { get { return Animator.StringToHash(name); } }
+		public int fullPathHash { get { return Animator.StringToHash("Base Layer." + name); } }
+		public bool IsName(string name) { return this.name == name || "Base Layer." + this.name == name; }
+	}
+
+	public class Animator : Behaviour
+	{
+		public const float DefaultLength = 0.25f;
+
+		class State
+		{
+			public float length;
+			public Action[] events;
+		}
+
+		readonly Dictionary<string, State> states = new Dictionary<string, State>();
+		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		string current = "";
+		float elapsed;
+		int entry;
+
+		public float speed { get; set; } = 1f;
+
+		/// Declares a state: it lasts length seconds, then its events are called in order.
+		public void AddState(string name, float length, params Action[] events)
+		{
+			states[name] = new State { length = length, events = events ?? new Action[0] };
+		}
+
+		/// Enters state name (for its length, DefaultLength when not declared), as the trigger's transition would.
+		public void SetTrigger(string name)
+		{
+			if (!isActiveAndEnabled)
+			{
+				Debug.LogWarning("Animator is not playing an AnimatorController");
+				return;
+			}
+			Enter(name);
+		}
+
+		public void ResetTrigger(string name) { }
+
+		public void Play(string stateName) { Play(stateName, -1, 0f); }
+		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
+
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			Enter(stateName);
+			elapsed = Length(stateName) * normalizedTime;
+		}
+
+		public void Rebind()
+		{
+			current = "";
+			elapsed = 0f;
+			entry++;
+		}
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			float len = current == "" ? 0f : Length(current);
+			return new AnimatorStateInfo(current, len, len > 0f ? elapsed / len : 0f);
+		}
+
+		public void SetBool(string name, bool value) { parameters[name] = value; }
+		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
+		public void SetInteger(string name, int value) { parameters[name] = value; }
+		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
+		public void SetFloat(string name, float value) { parameters[name] = value; }
+		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
+
+		public static int StringToHash(string name)
+		{
+			unchecked
+			{
+				int h = (int)2166136261;
+				foreach (char c in name ?? "") h = (h ^ c) * 16777619;
+				return h;
+			}
+		}
+
+		float Length(string name)
+		{
+			State s;
+			return states.TryGetValue(name, out s) ? s.length : DefaultLength;
+		}
+
+		void Enter(string name)
+		{
+			current = name ?? "";
+			elapsed = 0f;
+			entry++;
+		}
+
+		// Called by Engine.Step each frame while the animator is active and enabled.
+		internal void Advance(float dt)
+		{
+			if (current == "") return;
+			elapsed += dt * speed;
+			if (elapsed + 1e-4f < Length(current)) return;
+			State s;
+			states.TryGetValue(current, out s);
+			int mine = entry;
+			if (s != null)
+			{
+				foreach (var ev in s.events)
+				{
+					try { ev(); }
+					catch (Exception e) { Debug.LogException(e); }
+				}
+			}
+			// An event that entered another state keeps it.
+			if (entry == mine) Rebind();
+		}
+	}
+
+	public sealed class AudioClip : Object
+	{
+		public float length { get; private set; }
+		public int samples { get; private set; }
+		public int channels { get; private set; }
+		public int frequency { get; private set; }
+
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			return new AudioClip
+			{
+				name = name,
+				samples = lengthSamples,
+				channels = channels,
+				frequency = frequency,
+				length = frequency > 0 ? (float)lengthSamples / frequency : 0f
+			};
+		}
+	}
+
+	/// Silent: isPlaying is true while the clip's length of game time has not passed (always, with loop).
+	public class AudioSource : Behaviour
+	{
+		double startedAt, pausedAt;
+		bool playing, paused;
+
+		public AudioClip clip { get; set; }
+		public float volume { get; set; } = 1f;
+		public float pitch { get; set; } = 1f;
+		public bool loop { get; set; }
+		public bool mute { get; set; }
+		public bool playOnAwake { get; set; } = true;
+		public bool ignoreListenerPause { get; set; }
+
+		public bool isPlaying
+		{
+			get
+			{
+				if (!playing || paused || clip == null) return false;
+				return loop || Time.timeD < startedAt + clip.length;
+			}
+		}
+
+		public float time
+		{
+			get
+			{
+				if (!playing || clip == null || clip.length <= 0f) return 0f;
+				double t = (paused ? pausedAt : Time.timeD) - startedAt;
+				return loop ? (float)(t % clip.length) : (float)Math.Min(t, clip.length);
+			}
+			set { startedAt = Time.timeD - value; }
+		}
+
+		void OnEnable()
+		{
+			if (playOnAwake && clip != null && !playing) Play();
+		}
+
+		void OnDisable() { playing = false; }
+
+		public void Play()
+		{
+			playing = true;
+			paused = false;
+			startedAt = Time.timeD;
+		}
+
+		public void Play(ulong delay) { Play(); }
+		public void PlayDelayed(float delay) { Play(); startedAt += delay; }
+
+		public void Stop()
+		{
+			playing = false;
+			paused = false;
+		}
+
+		public void Pause()
+		{
+			if (!playing || paused) return;
+			paused = true;
+			pausedAt = Time.timeD;
+		}
+
+		public void UnPause()
+		{
+			if (!paused) return;
+			paused = false;
+			startedAt += Time.timeD - pausedAt;
+		}
+
+		public void PlayOneShot(AudioClip clip) { }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+	}
+
+	public class AudioListener : Behaviour
+	{
+		public static float volume { get; set; } = 1f;
+		public static bool pause { get; set; }
+	}
+
+	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+
+	public class Camera : Behaviour
+	{
+		float? m_aspect;
+
+		/// The first active, enabled camera tagged "MainCamera".
+		public static Camera main
+		{
+			get
+			{
+				foreach (var go in Engine.allObjects)
+				{
+					if (go.tag != "MainCamera" || !go.activeInHierarchy) continue;
+					var c = go.GetComponent<Camera>();
+					if (c != null && c.enabled) return c;
+				}
+				return null;
+			}
+		}
+
+		public float aspect
+		{
+			get { return m_aspect ?? (Screen.height == 0 ? 1f : (float)Screen.width / Screen.height); }
+			set { m_aspect = value; }
+		}
+
+		public void ResetAspect() { m_aspect = null; }
+
+		public float orthographicSize { get; set; } = 5f;
+		public bool orthographic { get; set; } = true;
+		public float fieldOfView { get; set; } = 60f;
+		public float depth { get; set; }
+		public float nearClipPlane { get; set; } = 0.3f;
+		public float farClipPlane { get; set; } = 1000f;
+		public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
+		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+		public int cullingMask { get; set; } = -1;
+		public int pixelWidth { get { return Screen.width; } }
+		public int pixelHeight { get { return Screen.height; } }
+	}
+
+	public class ScriptableObject : Object
+	{
+		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
+
+		/// A new instance, with Awake and OnEnable called.
+		public static ScriptableObject CreateInstance(Type type)
+		{
+			if (type == null || type.IsAbstract || !typeof(ScriptableObject).IsAssignableFrom(type))
+			{
+				Debug.LogError("Instance of " + type + " couldn't be created because there is no script with that name.");
+				return null;
+			}
+			var so = (ScriptableObject)Activator.CreateInstance(type, true);
+			Engine.Send(so, "Awake");
+			Engine.Send(so, "OnEnable");
+			return so;
+		}
+
+		public static ScriptableObject CreateInstance(string className)
+		{
+			foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+				foreach (var t in a.GetTypes())
+					if (t.Name == className && typeof(ScriptableObject).IsAssignableFrom(t)) return CreateInstance(t);
+			return CreateInstance((Type)null);
+		}
+	}
+}

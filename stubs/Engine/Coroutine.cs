@@ -1,0 +1,160 @@
+// Stand-in for Unity's coroutines and yield instructions: Coroutine, YieldInstruction, WaitForSeconds (game
+// time), WaitForSecondsRealtime, WaitForEndOfFrame, WaitUntil, WaitWhile, CustomYieldInstruction (waits while
+// keepWaiting) and AsyncOperation (waits until isDone). A yielded IEnumerator runs as a nested coroutine of the
+// same behaviour. Engine.Step resumes coroutines after Update (end-of-frame ones after OnGUI).
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class YieldInstruction { }
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal readonly float seconds;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+	public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+	public abstract class CustomYieldInstruction : IEnumerator
+	{
+		public abstract bool keepWaiting { get; }
+		public object Current { get { return null; } }
+		public bool MoveNext() { return keepWaiting; }
+		public virtual void Reset() { }
+	}
+
+	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
+	{
+		readonly float until;
+		public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
+		public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
+	}
+
+	public sealed class WaitUntil : CustomYieldInstruction
+	{
+		readonly Func<bool> predicate;
+		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
+		public override bool keepWaiting { get { return !predicate(); } }
+	}
+
+	public sealed class WaitWhile : CustomYieldInstruction
+	{
+		readonly Func<bool> predicate;
+		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
+		public override bool keepWaiting { get { return predicate(); } }
+	}
+
+	/// An operation that finishes on its own; new AsyncOperation() is already done.
+	public class AsyncOperation : YieldInstruction
+	{
+		public bool isDone { get; internal set; } = true;
+		public float progress { get { return isDone ? 1f : 0f; } }
+		public bool allowSceneActivation { get; set; } = true;
+		public int priority { get; set; }
+	}
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal readonly MonoBehaviour owner;
+		internal readonly IEnumerator routine;
+		internal string methodName;
+		internal bool done;
+		// What the routine waits for: a frame (resumeFrame), a game time (resumeAt), the end of the frame,
+		// an AsyncOperation, or a nested coroutine (child, which resumes this one when it ends).
+		internal int resumeFrame;
+		internal double resumeAt;
+		internal bool endOfFrame;
+		internal AsyncOperation operation;
+		internal Coroutine child, waiter;
+
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
+		{
+			this.owner = owner;
+			this.routine = routine;
+		}
+
+		internal void Stop()
+		{
+			if (done) return;
+			done = true;
+			Engine.coroutines.Remove(this);
+			if (child != null) child.Stop();
+		}
+
+		/// Steps the routine until it yields something to wait for, or ends.
+		internal void Run()
+		{
+			while (!done)
+			{
+				bool more;
+				try { more = routine.MoveNext(); }
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+					more = false;
+				}
+				if (done) return;
+				if (!more) { Finish(); return; }
+				if (Wait(routine.Current)) return;
+			}
+		}
+
+		void Finish()
+		{
+			done = true;
+			Engine.coroutines.Remove(this);
+			var w = waiter;
+			waiter = null;
+			if (w != null && !w.done && w.child == this)
+			{
+				w.child = null;
+				w.Run();
+			}
+		}
+
+		// True when the routine must wait; false when it goes on at once.
+		bool Wait(object y)
+		{
+			resumeFrame = Time.frameCount + 1;
+			resumeAt = 0;
+			endOfFrame = false;
+			operation = null;
+			var c = y as Coroutine;
+			var e = y as IEnumerator;
+			if (c == null && e != null) c = Engine.StartCoroutine(owner, e);
+			if (c != null)
+			{
+				if (c.done) return false;
+				child = c;
+				c.waiter = this;
+				return true;
+			}
+			var ws = y as WaitForSeconds;
+			if (ws != null) resumeAt = Time.timeD + ws.seconds;
+			else if (y is WaitForEndOfFrame) { endOfFrame = true; resumeFrame = Time.frameCount; }
+			else if (y is AsyncOperation)
+			{
+				operation = (AsyncOperation)y;
+				if (operation.isDone) return false;
+			}
+			return true;
+		}
+
+		internal bool Ready(bool endOfFramePass)
+		{
+			if (child != null)
+			{
+				if (!child.done) return false;
+				child = null;
+				return true;
+			}
+			if (endOfFrame != endOfFramePass || Time.frameCount < resumeFrame) return false;
+			if (operation != null && !operation.isDone) return false;
+			return Time.timeD + 1e-6 >= resumeAt;
+		}
+	}
+}

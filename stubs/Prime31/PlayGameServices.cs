@@ -1,0 +1,55 @@
+// Stand-in for the Prime31 Play Game Services plugin (PlayGameServices): sign-in a few frames after
+// authenticate, and achievements unlocked or incremented by id, logged.
+using System.Collections.Generic;
+using UnityEngine;
+using Stubs;
+
+namespace Prime31
+{
+	public static class PlayGameServices
+	{
+		static bool signedIn;
+		/// <summary>Not in the plugin: achievement id to steps reported (unlocked ones hold -1), for the host and tests to read.</summary>
+		public static readonly Dictionary<string, int> stubAchievements = new Dictionary<string, int>();
+
+		public static void authenticate()
+		{
+			Debug.Log("[PlayGameServices] authenticate");
+			StubScheduler.AfterFrames(StubScheduler.Later, delegate
+			{
+				signedIn = true;
+				Debug.Log("[PlayGameServices] signed in");
+			});
+		}
+
+		public static bool isSignedIn()
+		{
+			return signedIn;
+		}
+
+		public static void showAchievements()
+		{
+			Debug.Log("[PlayGameServices] showAchievements");
+		}
+
+		public static void unlockAchievement(string achievementId, bool showsCompletionNotification = true)
+		{
+			stubAchievements[achievementId] = -1;
+			Debug.Log("[PlayGameServices] unlockAchievement " + achievementId);
+		}
+
+		public static void incrementAchievement(string achievementId, int numSteps)
+		{
+			int steps;
+			stubAchievements.TryGetValue(achievementId, out steps);
+			if (steps != -1) stubAchievements[achievementId] = steps + numSteps;
+			Debug.Log("[PlayGameServices] incrementAchievement " + achievementId + " +" + numSteps);
+		}
+
+		internal static void StubReset()
+		{
+			signedIn = false;
+			stubAchievements.Clear();
+		}
+	}
+}
