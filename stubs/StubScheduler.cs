@@ -49,6 +49,7 @@ namespace Stubs
 			Facebook.Unity.FB.StubReset();
 			com.amazon.mas.cpt.ads.AmazonMobileAdsImpl.StubReset();
 			UnityEngine.Advertisements.Advertisement.StubReset();
+			Billing.Store.StubReset();
 		}
 	}
 

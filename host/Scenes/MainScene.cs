@@ -478,13 +478,14 @@ public static class MainScene
 
 		// The stores: six buttons (0..2 packs, 4 the offer wall, 5 a video), each with its parts
 		var store = G(p, "StoreObject");
+		// Packs 0..3 have the pack parts; 4 (the offer wall) and 5 (the video) have their own.
 		var pb = Arr("PurchaseButton", 6);
-		var pbSprite = Arr("PurchaseButtonSprite", 6);
-		var pbTitle = Arr("PurchaseButtonTitleText", 6);
-		var pbRight = Arr("PurchaseButtonRightAmountText", 6);
-		var pbLeft = Arr("PurchaseButtonLeftAmountText", 6);
-		var pbStrike = Arr("PurchaseButtonStrikeThrough", 6);
-		var pbCost = Arr("PurchaseButtonCost", 6);
+		var pbSprite = Arr("PurchaseButtonSprite", 4);
+		var pbTitle = Arr("PurchaseButtonTitleText", 4);
+		var pbRight = Arr("PurchaseButtonRightAmountText", 4);
+		var pbLeft = Arr("PurchaseButtonLeftAmountText", 4);
+		var pbStrike = Arr("PurchaseButtonStrikeThrough", 4);
+		var pbCost = Arr("PurchaseButtonCost", 4);
 		for (int i = 0; i < 6; i++)
 		{
 			int num = i;
@@ -495,11 +496,13 @@ public static class MainScene
 			{
 				GText(pb[i], "TapjoyText");
 				GImg(pb[i], "TapjoyImage", "Tapjoy");
+				continue;
 			}
 			if (i == 5)
 			{
 				GText(pb[i], "FreeCoinsAdText");
 				GImg(pb[i], "FreeCoinsAdImage", null);
+				continue;
 			}
 			pbTitle[i] = Label(pb[i], "PurchaseButtonTitleText", "").gameObject;
 			pbSprite[i] = Img(pb[i], "PurchaseButtonSprite", null).gameObject;

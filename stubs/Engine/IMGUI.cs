@@ -59,14 +59,15 @@ namespace UnityEngine
 		public static Color color = new Color(1f, 1f, 1f, 1f);
 		public static Color backgroundColor = new Color(1f, 1f, 1f, 1f);
 		public static Color contentColor = new Color(1f, 1f, 1f, 1f);
-		public static GUISkin skin = new GUISkin();
+		static readonly GUISkin defaultSkin = new GUISkin();
+		public static GUISkin skin = defaultSkin;
 
 		internal static void ResetState()
 		{
 			enabled = true;
 			changed = false;
 			color = backgroundColor = contentColor = new Color(1f, 1f, 1f, 1f);
-			skin = new GUISkin();
+			skin = defaultSkin;
 		}
 
 		internal static void Record(string kind, string text)
