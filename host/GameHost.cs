@@ -52,6 +52,7 @@ public static class GameHost
 			Stubs.StubScheduler.Reset();
 			SceneKit.Reset();
 			PlayOnEnable.Clear();
+			busyChecks.Clear();
 			Engine.SetScreenSize(options.width, options.height);
 			if (!string.IsNullOrEmpty(options.save))
 			{
@@ -69,7 +70,7 @@ public static class GameHost
 				throw new ArgumentException("unknown scene " + scene + " (Boot, " + string.Join(", ", devScenes) + ")");
 			Engine.LoadScene(scene);
 			if (scene == "Boot")
-				StepUntil(() => Engine.quitRequested || (Main.comp != null && Boot.instance != null && Boot.instance.PlayButton.activeSelf), 60 * 60);
+				StepUntil(() => Engine.quitRequested || (Main.comp != null && Boot.instance != null && Boot.instance.PlayButton.activeSelf), 60 * 60 * 5);
 			Settle();
 		});
 	}
@@ -80,27 +81,34 @@ public static class GameHost
 		return Capture(() => Engine.Shutdown());
 	}
 
-	/// Clears what a new process would not have: the game's static events and singletons (and Data's cache).
+	static List<KeyValuePair<FieldInfo, object>> initialStatics;
+
+	/// Puts back what a new process would have: the game's static events and delegates, its singletons (and
+	/// Data's cache), and the stand-ins' listeners, as they were before the first run.
 	static void ResetStatics()
 	{
-		var asms = new[] { typeof(Main).Assembly, typeof(Stubs.StubScheduler).Assembly };
-		foreach (var asm in asms)
+		if (initialStatics == null)
 		{
-			foreach (var t in asm.GetTypes())
+			initialStatics = new List<KeyValuePair<FieldInfo, object>>();
+			var game = typeof(Main).Assembly;
+			foreach (var asm in new[] { game, typeof(Stubs.StubScheduler).Assembly })
 			{
-				if (t.IsGenericTypeDefinition) continue;
-				bool game = asm == typeof(Main).Assembly;
-				if (!game && (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
-				foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				foreach (var t in asm.GetTypes())
 				{
-					if (f.IsLiteral || f.IsInitOnly) continue;
-					bool clear = typeof(Delegate).IsAssignableFrom(f.FieldType)
-						|| (game && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
-						|| (game && t == typeof(Data) && f.FieldType == typeof(Data));
-					if (clear) f.SetValue(null, null);
+					if (t.IsGenericTypeDefinition) continue;
+					if (asm != game && (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
+					foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						if (f.IsLiteral || f.IsInitOnly) continue;
+						bool keep = typeof(Delegate).IsAssignableFrom(f.FieldType)
+							|| (asm == game && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
+							|| (t == typeof(Data) && f.FieldType == typeof(Data));
+						if (keep) initialStatics.Add(new KeyValuePair<FieldInfo, object>(f, f.GetValue(null)));
+					}
 				}
 			}
 		}
+		foreach (var p in initialStatics) p.Key.SetValue(null, p.Value);
 	}
 
 	// == Frames ==============================================================
@@ -110,10 +118,20 @@ public static class GameHost
 		for (int i = 0; i < frames && !Engine.quitRequested; i++) Engine.Step();
 	}
 
-	/// Plays the given game time (60 frames a second).
+	/// Plays the given game time (60 frames a second). The first 300 frames also give 1 ms of real time each,
+	/// so a reply from a local server (a download the game started) can arrive meanwhile.
 	public static string Wait(float seconds)
 	{
-		return Capture(() => Step((int)Math.Round(seconds * 60f)));
+		return Capture(() => WaitFrames((int)Math.Round(seconds * 60f)));
+	}
+
+	static void WaitFrames(int frames)
+	{
+		for (int i = 0; i < frames && !Engine.quitRequested; i++)
+		{
+			Engine.Step();
+			if (i < 300) System.Threading.Thread.Sleep(1);
+		}
 	}
 
 	/// Steps until cond holds (or the quit), at most maxFrames; after the first second of frames it gives real
@@ -129,6 +147,16 @@ public static class GameHost
 		return cond();
 	}
 
+	/// More signs that the scene is still moving after an input (the scenes add theirs), beside its animations.
+	public static readonly List<Func<bool>> busyChecks = new List<Func<bool>>();
+
+	static bool Busy()
+	{
+		if (SceneKit.Busy()) return true;
+		foreach (var b in busyChecks) if (b()) return true;
+		return false;
+	}
+
 	/// Lets an input take effect: some frames, then on while the scene's animations run.
 	public static void Settle()
 	{
@@ -136,7 +164,7 @@ public static class GameHost
 		int quiet = 0;
 		for (int i = settleMinFrames; i < settleMaxFrames && quiet < 2 && !Engine.quitRequested; i++)
 		{
-			quiet = SceneKit.Busy() ? 0 : quiet + 1;
+			quiet = Busy() ? 0 : quiet + 1;
 			Engine.Step();
 		}
 	}
@@ -180,6 +208,20 @@ public static class GameHost
 	public static string Run(string command)
 	{
 		return Capture(() => Exec(command));
+	}
+
+	/// Runs several command lines (or one text of lines) in order; returns all they printed.
+	public static string RunAll(params string[] commands)
+	{
+		return Capture(() =>
+		{
+			foreach (var c in commands)
+				foreach (var line in (c ?? "").Split('\n'))
+				{
+					if (Engine.quitRequested) return;
+					Exec(line);
+				}
+		});
 	}
 
 	static void Exec(string line)
@@ -228,7 +270,7 @@ public static class GameHost
 			case "wait":
 				{
 					float s;
-					if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) Step((int)Math.Round(s * 60f));
+					if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) WaitFrames((int)Math.Round(s * 60f));
 					else Print("[wait] usage: wait SECONDS");
 					break;
 				}
@@ -382,6 +424,13 @@ public static class GameHost
 
 	// == Input ===============================================================
 
+	/// An exception in a handler is logged, as Unity logs it, and the game goes on.
+	static void Safely(Action act)
+	{
+		try { act(); }
+		catch (Exception e) { Debug.LogException(e); }
+	}
+
 	static string Label(string name, int index)
 	{
 		return index >= 0 ? name + " " + index : name;
@@ -423,13 +472,13 @@ public static class GameHost
 			why = WhyNot(go, button, order);
 			if (why != null) { Print("[tap] " + Label(name, index) + ": " + why + ", nothing happens"); return false; }
 			Print("[tap] " + Label(name, index));
-			button.onClick.Invoke();
+			Safely(() => button.onClick.Invoke());
 			return true;
 		}
 		why = WhyNot(go, null, order);
 		if (why != null) { Print("[tap] " + Label(name, index) + ": " + why + ", nothing happens"); return false; }
 		Print("[tap] " + Label(name, index));
-		TouchOn(touch, Vector2.zero, Vector2.zero, 0);
+		Safely(() => TouchOn(touch, Vector2.zero, Vector2.zero, 0));
 		return true;
 	}
 
@@ -463,7 +512,7 @@ public static class GameHost
 		var tb = ActiveTouchArea();
 		if (tb == null) { Print("[touch] no touch area to touch"); return false; }
 		Print("[touch] " + tb.name);
-		TouchOn(tb, Vector2.zero, Vector2.zero, 0);
+		Safely(() => TouchOn(tb, Vector2.zero, Vector2.zero, 0));
 		return true;
 	}
 
@@ -473,7 +522,7 @@ public static class GameHost
 		var tb = ActiveTouchArea();
 		if (tb == null) { Print("[swipe] no touch area to swipe"); return false; }
 		Print("[swipe] " + (up ? "up" : "down") + " on " + tb.name);
-		TouchOn(tb, Vector2.zero, new Vector2(0f, up ? 70f : -70f), 2);
+		Safely(() => TouchOn(tb, Vector2.zero, new Vector2(0f, up ? 70f : -70f), 2));
 		return true;
 	}
 
@@ -485,7 +534,7 @@ public static class GameHost
 		string why = WhyNot(go, s, Order());
 		if (why != null) { Print("[slide] " + name + ": " + why + ", nothing happens"); return false; }
 		Print("[slide] " + name + " " + value.ToString(CultureInfo.InvariantCulture));
-		s.value = value;
+		Safely(() => s.value = value);
 		return true;
 	}
 
@@ -555,7 +604,7 @@ public static class GameHost
 				sb.AppendLine("  " + name + ": rawimage " + (raw.texture == null ? "(none)" : !string.IsNullOrEmpty(raw.texture.name) ? raw.texture.name : "texture " + raw.texture.width + "x" + raw.texture.height));
 			var audio = go.GetComponent<AudioSource>();
 			if (audio != null && audio.clip != null && audio.isPlaying)
-				sb.AppendLine("  " + name + ": audio " + audio.clip.name + " playing");
+				sb.AppendLine("  " + name + ": audio " + audio.clip.name + " playing, volume " + audio.volume.ToString("0.###", CultureInfo.InvariantCulture));
 			if (go.GetComponent<TouchBox>() != null)
 				sb.AppendLine("  " + name + ": touch area" + (ActiveTouchArea() != null && ActiveTouchArea().gameObject == go ? " [touchable]" : " [covered]"));
 		}

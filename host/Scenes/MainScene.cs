@@ -152,6 +152,10 @@ public static class MainScene
 		popup.Popup2 = PopupPanel("Popup2", popupLayer, bp, popup, labels);
 
 		tdc.labels = labels.ToArray();
+
+		// Issue select is still moving: the covers scroll to a slot, or input waits for the bring-on.
+		GameHost.busyChecks.Add(() => main != null && main.IssueSelect2.activeInHierarchy
+			&& (main.HoldActivityStatus != 0 || (SelectIssue2.comp != null && SelectIssue2.comp.ySpeed != 0f)));
 		Fill(main);
 	}
 
