@@ -308,6 +308,7 @@ public class Main : MonoBehaviour
 		TJSystem.onPlacementClosed += _ =>
 		{
 			TJManager.system.RequestCurrencyBalance();
+			TJManager.system.RequestPlacement("offerwall");
 			StartCoroutine(RequestTJPoints());
 		};
 
@@ -355,6 +356,7 @@ public class Main : MonoBehaviour
 		yield return null;
 
 		TJManager.system.RequestCurrencyBalance();
+		TJManager.system.RequestPlacement("offerwall");
 	}
 
 	private IEnumerator RequestTJPoints()

@@ -498,7 +498,7 @@ public static class MainScene
 			Btn(pb[i], () => bp.purchaseButtonPressed(num));
 			if (i == 4)
 			{
-				GText(pb[i], "TapjoyText");
+				GText(pb[i], "TapjoyText").GetComponent<Text>().text = "Free coins from offers";
 				GImg(pb[i], "TapjoyImage", "Tapjoy");
 				continue;
 			}

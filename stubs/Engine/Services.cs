@@ -169,20 +169,22 @@ namespace UnityEngine
 		public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return false; }
 	}
 
-	/// No device: every call answers default(T); nothing throws.
+	/// No device: every call answers default(T), a Java object an empty one answering the same; nothing throws.
 	public class AndroidJavaObject : IDisposable
 	{
 		readonly string className;
 
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
+		static T Answer<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("") : default(T); }
+
 		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
+		public T Call<T>(string methodName, params object[] args) { return Answer<T>(); }
 		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-		public T Get<T>(string fieldName) { return default(T); }
+		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(); }
+		public T Get<T>(string fieldName) { return Answer<T>(); }
 		public void Set<T>(string fieldName, T val) { }
-		public T GetStatic<T>(string fieldName) { return default(T); }
+		public T GetStatic<T>(string fieldName) { return Answer<T>(); }
 		public void SetStatic<T>(string fieldName, T val) { }
 		public IntPtr GetRawObject() { return IntPtr.Zero; }
 		public IntPtr GetRawClass() { return IntPtr.Zero; }

@@ -9,12 +9,20 @@ namespace Prime31
 	public static class PlayGameServices
 	{
 		static bool signedIn;
+		/// <summary>Not in the plugin: set by a test before a start, the player declines the next sign-in (it never completes).</summary>
+		public static bool stubDeclineNextSignIn;
 		/// <summary>Not in the plugin: achievement id to steps reported (unlocked ones hold -1), for the host and tests to read.</summary>
 		public static readonly Dictionary<string, int> stubAchievements = new Dictionary<string, int>();
 
 		public static void authenticate()
 		{
 			Debug.Log("[PlayGameServices] authenticate");
+			if (stubDeclineNextSignIn)
+			{
+				stubDeclineNextSignIn = false;
+				Debug.Log("[PlayGameServices] sign-in declined");
+				return;
+			}
 			StubScheduler.AfterFrames(StubScheduler.Later, delegate
 			{
 				signedIn = true;
