@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Usage = "options: --width N --height N --save DIR --seed N --data-url URL --script FILE --scene NAME";
+	const string Usage = "options: --width N --height N --save DIR --seed N --data-url URL --image-url URL --script FILE --scene NAME";
 
 	public static int Main(string[] args)
 	{

@@ -21,13 +21,15 @@ public class DevSceneTests
 	static readonly string bundled = Path.Combine(AppContext.BaseDirectory, "Resources");
 	static readonly byte[] png = File.ReadAllBytes(Path.Combine(bundled, "Celebs", "AvaStone.png"));
 
-	/// An HTTP server on 127.0.0.1 serving the given paths; "/slow" is never answered; anything else is 404.
+	/// An HTTP server on 127.0.0.1 serving the given paths (while hold is set, replies wait); "/slow" is never
+	/// answered; anything else is 404.
 	sealed class Server : IDisposable
 	{
 		readonly HttpListener http = new HttpListener();
 		public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
 		public readonly List<string> asked = new List<string>();
 		public volatile int answered;
+		public volatile bool hold;
 		public readonly string url;
 
 		public Server()
@@ -44,12 +46,16 @@ public class DevSceneTests
 					string path = c.Request.Url.AbsolutePath;
 					lock (asked) asked.Add(path);
 					if (path == "/slow") continue;
-					byte[] b;
-					lock (files) files.TryGetValue(path, out b);
-					c.Response.StatusCode = b != null ? 200 : 404;
-					if (b != null) c.Response.OutputStream.Write(b, 0, b.Length);
-					c.Response.Close();
-					answered++;
+					_ = Task.Run(async () =>
+					{
+						while (hold) await Task.Delay(5);
+						byte[] b;
+						lock (files) files.TryGetValue(path, out b);
+						c.Response.StatusCode = b != null ? 200 : 404;
+						if (b != null) c.Response.OutputStream.Write(b, 0, b.Length);
+						c.Response.Close();
+						answered++;
+					});
 				}
 			});
 		}
@@ -197,8 +203,11 @@ public class DevSceneTests
 			Assert.Null(brad.picture.GetComponent<Image>());
 
 			var eminem = Panel("Eminem");
-			GameHost.Tap("Eminem");
+			server.hold = true;
+			GameHost.Run("tap Eminem");
 			Assert.True(eminem.loading.gameObject.activeSelf);
+			Assert.False(eminem.picture.activeSelf);
+			server.hold = false;
 			Assert.True(GameHost.StepUntil(() => eminem.picture.GetComponent<RawImage>() != null, 1200));
 			Assert.False(eminem.loading.gameObject.activeSelf);
 			Assert.Equal(png.Length, File.ReadAllBytes(Application.persistentDataPath + "/Celebs/Eminem.png").Length);

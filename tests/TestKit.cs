@@ -39,6 +39,9 @@ public static class TestKit
 	/// Starts the game (Boot, then Main) on that save folder and data, and taps Play unless told not to.
 	public static string Start(string save = null, string data = null, bool play = true, HostOptions options = null)
 	{
+		// The game fetches issue covers from a host its code names: keep the tests on this machine.
+		if (Environment.GetEnvironmentVariable("WWW_REDIRECT") == null)
+			Environment.SetEnvironmentVariable("WWW_REDIRECT", "content.example=http://127.0.0.1:9,images.example=http://127.0.0.1:9");
 		options = options ?? new HostOptions();
 		options.save = save ?? NewSave();
 		Engine.resourcesPath = data ?? Data();

@@ -1,5 +1,5 @@
 // Stand-in for the Prime31 Play Game Services plugin (PlayGameServices): sign-in a few frames after
-// authenticate, and achievements unlocked or incremented by id, logged.
+// authenticate (unless a test says the player declines), and achievements unlocked or incremented by id, logged.
 using System.Collections.Generic;
 using UnityEngine;
 using Stubs;
