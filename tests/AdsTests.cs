@@ -4,50 +4,27 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Xunit;
 
 public class AdsTests : IDisposable
 {
 	// The covers the game fetches when an issue opens come from this local server.
-	readonly HttpListener covers = new HttpListener();
+	readonly TestKit.Server covers = new TestKit.Server();
 	readonly string oldRedirect = Environment.GetEnvironmentVariable("WWW_REDIRECT");
 	static readonly byte[] coverBytes = { 137, 80, 78, 71, 13, 10, 26, 10, 1, 2, 3 };
-	string coverPath;
 
 	public AdsTests()
 	{
-		var free = new TcpListener(IPAddress.Loopback, 0);
-		free.Start();
-		int port = ((IPEndPoint)free.LocalEndpoint).Port;
-		free.Stop();
-		covers.Prefixes.Add("http://127.0.0.1:" + port + "/");
-		covers.Start();
-		new Thread(() =>
-		{
-			while (covers.IsListening)
-			{
-				try
-				{
-					var c = covers.GetContext();
-					coverPath = c.Request.Url.AbsolutePath;
-					c.Response.OutputStream.Write(coverBytes, 0, coverBytes.Length);
-					c.Response.Close();
-				}
-				catch (Exception) { }
-			}
-		}) { IsBackground = true }.Start();
-		Environment.SetEnvironmentVariable("WWW_REDIRECT", "content.example=http://127.0.0.1:" + port);
+		covers.files["/images/Issue1.png"] = coverBytes;
+		Environment.SetEnvironmentVariable("WWW_REDIRECT", "content.example=" + covers.url);
 	}
 
 	public void Dispose()
 	{
 		Environment.SetEnvironmentVariable("WWW_REDIRECT", oldRedirect);
-		covers.Close();
+		covers.Dispose();
 	}
 
 	static string Go(params string[] commands) { return GameHost.RunAll(commands); }
@@ -172,7 +149,7 @@ public class AdsTests : IDisposable
 	{
 		Start(issue4Open: false);
 		CompleteIssue1();
-		Assert.Equal("/images/Issue1.png", coverPath);
+		lock (covers.asked) Assert.Equal("/images/Issue1.png", covers.asked.Last());
 		Assert.Equal(coverBytes, File.ReadAllBytes(Path.Combine(UnityEngine.Application.persistentDataPath, "puzzleImage.png")));
 		int stars = PlayerProgress.GetNumStars(), coins = PlayerProgress.GetNumCoins();
 

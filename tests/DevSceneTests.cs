@@ -4,12 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.NetworkInformation;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
-using System.Threading.Tasks;
 using Toolbox;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,57 +17,6 @@ public class DevSceneTests
 {
 	static readonly string bundled = Path.Combine(AppContext.BaseDirectory, "Resources");
 	static readonly byte[] png = File.ReadAllBytes(Path.Combine(bundled, "Celebs", "AvaStone.png"));
-
-	/// An HTTP server on 127.0.0.1 serving the given paths (while hold is set, replies wait); "/slow" is never
-	/// answered; anything else is 404.
-	sealed class Server : IDisposable
-	{
-		readonly HttpListener http = new HttpListener();
-		public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
-		public readonly List<string> asked = new List<string>();
-		public volatile int answered;
-		public volatile bool hold;
-		public readonly string url;
-
-		public Server()
-		{
-			url = "http://127.0.0.1:" + FreePort();
-			http.Prefixes.Add(url + "/");
-			http.Start();
-			Task.Run(async () =>
-			{
-				while (true)
-				{
-					HttpListenerContext c;
-					try { c = await http.GetContextAsync(); } catch { return; }
-					string path = c.Request.Url.AbsolutePath;
-					lock (asked) asked.Add(path);
-					if (path == "/slow") continue;
-					_ = Task.Run(async () =>
-					{
-						while (hold) await Task.Delay(5);
-						byte[] b;
-						lock (files) files.TryGetValue(path, out b);
-						c.Response.StatusCode = b != null ? 200 : 404;
-						if (b != null) c.Response.OutputStream.Write(b, 0, b.Length);
-						c.Response.Close();
-						answered++;
-					});
-				}
-			});
-		}
-
-		public void Dispose() { http.Close(); }
-	}
-
-	static int FreePort()
-	{
-		var l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		return port;
-	}
 
 	static string Scene(string name, string imageUrl = null, int? seed = null)
 	{
@@ -117,7 +63,7 @@ public class DevSceneTests
 	[Fact]
 	public void DownloadPNG_TweaksFollowTexturesAndFiles()
 	{
-		using (var server = new Server())
+		using (var server = new TestKit.Server())
 		{
 			server.files["/!dev/David-Beckham.png"] = png;
 			Environment.SetEnvironmentVariable("WWW_REDIRECT", "images.example=" + server.url);
@@ -158,7 +104,7 @@ public class DevSceneTests
 	[Fact]
 	public void DownloadPNG_FailedDownloadLeavesItEnabled()
 	{
-		using (var server = new Server())
+		using (var server = new TestKit.Server())
 		{
 			Environment.SetEnvironmentVariable("WWW_REDIRECT", "images.example=" + server.url);
 			try
@@ -188,7 +134,7 @@ public class DevSceneTests
 	[Fact]
 	public void CelebPanels_TapShowsBundledOrDownloadedPictureAndNextFreesIt()
 	{
-		using (var server = new Server())
+		using (var server = new TestKit.Server())
 		{
 			server.files["/celebs/Eminem.png"] = png;
 			Scene("CelebPanels", server.url + "/celebs");
@@ -263,7 +209,7 @@ public class DevSceneTests
 	[InlineData("/slow", 0.5f, false)]
 	public void Download_ReportsSuccessFailureAndTimeOut(string path, float timeOut, bool success)
 	{
-		using (var server = new Server())
+		using (var server = new TestKit.Server())
 		{
 			server.files["/ok.png"] = png;
 			Scene("Presets");
@@ -285,7 +231,7 @@ public class DevSceneTests
 	[Fact]
 	public void Download_OneAtATime()
 	{
-		using (var server = new Server())
+		using (var server = new TestKit.Server())
 		{
 			server.files["/ok.png"] = png;
 			Scene("Presets");

@@ -4,57 +4,14 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
 public class StartTests
 {
 	static readonly string bundled = Path.Combine(AppContext.BaseDirectory, "Resources");
-
-	/// A data server on 127.0.0.1: answer(file name) gives the body, or null for an error status.
-	sealed class DataServer : IDisposable
-	{
-		readonly HttpListener listener = new HttpListener();
-		public readonly string url;
-		public int requests;
-
-		public DataServer(Func<string, string> answer, int errorStatus = 500)
-		{
-			url = "http://127.0.0.1:" + FreePort() + "/";
-			listener.Prefixes.Add(url);
-			listener.Start();
-			Task.Run(async () =>
-			{
-				while (true)
-				{
-					HttpListenerContext c;
-					try { c = await listener.GetContextAsync(); } catch { return; }
-					Interlocked.Increment(ref requests);
-					string body = answer(c.Request.Url.AbsolutePath.TrimStart('/'));
-					c.Response.StatusCode = body == null ? errorStatus : 200;
-					var bytes = Encoding.UTF8.GetBytes(body ?? "error");
-					c.Response.OutputStream.Write(bytes, 0, bytes.Length);
-					c.Response.Close();
-				}
-			});
-		}
-
-		public void Dispose() { listener.Close(); }
-	}
-
-	static int FreePort()
-	{
-		var l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		return port;
-	}
 
 	/// A bundled data file with one key's value replaced (text and config files are KEY<TAB>VALUE lines).
 	static string Bundled(string file, string key = null, string value = null)
@@ -133,13 +90,17 @@ public class StartTests
 			if (name.StartsWith("CN_Config")) return Bundled(name, "StartNumCoins", "77");
 			return Bundled(name);
 		};
-		string url;
 		string output;
-		using (var srv = new DataServer(answer, server == "text" ? 404 : 500))
+		using (var srv = new TestKit.Server { missing = server == "text" ? 404 : 500 })
 		{
-			url = server == "down" ? "http://127.0.0.1:" + FreePort() + "/" : srv.url;
+			foreach (var name in new[] { "CN_Text", "CN_Text_B", "CN_Config", "CN_Config_B", "CN_Exchange", "CN_Exchange_B", "CN_Questions" })
+			{
+				string body = answer(name + ".txt");
+				if (body != null) srv.files["/" + name + ".txt"] = Encoding.UTF8.GetBytes(body);
+			}
+			string url = server == "down" ? "http://127.0.0.1:" + TestKit.FreePort() + "/" : srv.url + "/";
 			output = TestKit.Start(options: new HostOptions { dataUrl = url });
-			Assert.Equal(server == "down" ? 0 : 7, srv.requests);
+			Assert.Equal(server == "down" ? 0 : 7, srv.asked.Count);
 		}
 		Assert.True(Main.comp.IssueSelect2.activeSelf);
 		Assert.Equal(play, GameHost.TextOf("bottomTextMiddleCircle"));

@@ -3,6 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using UnityEngine;
 
 public static class TestKit
@@ -55,6 +58,58 @@ public static class TestKit
 	{
 		GameHost.Shutdown();
 		return Start(GameHost.options.save, Engine.resourcesPath, play, new HostOptions { width = GameHost.options.width, height = GameHost.options.height });
+	}
+
+	/// An HTTP server on 127.0.0.1 serving the given paths (while hold is set, replies wait); "/slow" is never
+	/// answered; anything else gets the status in missing (404).
+	public sealed class Server : IDisposable
+	{
+		readonly HttpListener http = new HttpListener();
+		public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
+		public readonly List<string> asked = new List<string>();
+		public volatile int answered;
+		public volatile bool hold;
+		public readonly string url;
+		public int missing = 404;
+
+		public Server()
+		{
+			url = "http://127.0.0.1:" + FreePort();
+			http.Prefixes.Add(url + "/");
+			http.Start();
+			Task.Run(async () =>
+			{
+				while (true)
+				{
+					HttpListenerContext c;
+					try { c = await http.GetContextAsync(); } catch { return; }
+					string path = c.Request.Url.AbsolutePath;
+					lock (asked) asked.Add(path);
+					if (path == "/slow") continue;
+					_ = Task.Run(async () =>
+					{
+						while (hold) await Task.Delay(5);
+						byte[] b;
+						lock (files) files.TryGetValue(path, out b);
+						c.Response.StatusCode = b != null ? 200 : missing;
+						if (b != null) c.Response.OutputStream.Write(b, 0, b.Length);
+						c.Response.Close();
+						answered++;
+					});
+				}
+			});
+		}
+
+		public void Dispose() { http.Close(); }
+	}
+
+	public static int FreePort()
+	{
+		var l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
 	}
 
 	static void CopyDir(string from, string to)
