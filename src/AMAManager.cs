@@ -39,22 +39,18 @@ public class AMAManager : MonoBehaviour
 	//	AMAManager Private Class Data
 	//
 
-	private static AMAManager _instance;
 	private static AMASystem _system;
 
 	//
 	//	AMAManager Public Instance Data
 	//
 
-	public AMAManager.Settings editor = new AMAManager.Settings ();
-	public AMAManager.Settings iOS = new AMAManager.Settings ();
 	public AMAManager.Settings android = new AMAManager.Settings ();
 
 	//
 	//	AMAManager Public Static Interface
 	//
 
-	public static AMAManager instance { get { return _instance; } }
 	/// <summary>
 	/// Main reaches this from its Update without waiting for it, so it is set in Start, which runs
 	/// before the first Update.
@@ -65,25 +61,13 @@ public class AMAManager : MonoBehaviour
 	//	MonoBehaviour Overrides
 	//
 
-	private void Awake ()
-	{
-		_instance = this;
-	}
-
 	private void Start ()
 	{
-		AMAManager.Settings settings = null;
+		// As with Tapjoy, the android settings are used on every platform.
+		AMAManager.Settings settings = this.android;
 
 		// We don't need the editor component after this point.
 		Destroy (this.GetComponent<EditorAMA> ());
-
-		#if UNITY_EDITOR
-		settings = this.editor;
-		#elif UNITY_IOS
-		settings = this.iOS;
-		#elif UNITY_ANDROID
-		settings = this.android;
-		#endif
 
 		if (settings.disabled)
 		{
@@ -91,13 +75,7 @@ public class AMAManager : MonoBehaviour
 		}
 		else
 		{
-			#if UNITY_EDITOR
-			_system = gameObject.AddComponent<EditorAMA> ();
-			#elif UNITY_IOS
-			_system = gameObject.AddComponent<iOSAMA> ();
-			#elif UNITY_ANDROID
 			_system = gameObject.AddComponent<AndroidAMA> ();
-			#endif
 		}
 
 		// Nobody else calls Init, and CommonAMA reads the settings at once.

@@ -18,8 +18,6 @@ public abstract class AMASystem : MonoBehaviour
 	public AMAManager.Settings settings { get; set; }
 	public bool isShowingBanner { get; private set; }
 	public bool isLoadingBanner { get; private set; }
-	public bool isLoadingInterstitial { get; private set; }
-	public bool isShowingInterstitial { get; private set; }
 
 	//
 	//	AMASystem Public Interface
@@ -75,7 +73,6 @@ public abstract class AMASystem : MonoBehaviour
 	protected void LOAD_INTERSTITIAL_BEGIN (Action<bool> onCompletionAction)
 	{
 		if (settings.debugLogging) { Dbg.Log ("[AMASystem] LOAD_INTERSTITIAL_BEGIN hasAction={0}", onCompletionAction != null); }
-		isLoadingInterstitial = true;
 		loadInterstitialAction = onCompletionAction;
 	}
 
@@ -84,14 +81,12 @@ public abstract class AMASystem : MonoBehaviour
 		if (settings.debugLogging) { Dbg.Log ("[AMASystem] LOAD_INTERSTITIAL_END success={0}", success); }
 		Action<bool> action = loadInterstitialAction;
 		loadInterstitialAction = null;
-		isLoadingInterstitial = false;
 		if (action != null) { action (success); }
 	}
 
 	protected void SHOW_INTERSTITIAL_BEGIN (Action onCompletionAction)
 	{
 		if (settings.debugLogging) { Dbg.Log ("[AMASystem] SHOW_INTERSTITIAL_BEGIN hasAction={0}", onCompletionAction != null); }
-		isShowingInterstitial = true;
 		showInterstitialAction = onCompletionAction;
 	}
 
@@ -100,7 +95,6 @@ public abstract class AMASystem : MonoBehaviour
 		if (settings.debugLogging) { Dbg.Log ("[AMASystem] SHOW_INTERSTITIAL_END"); }
 		Action action = showInterstitialAction;
 		showInterstitialAction = null;
-		isShowingInterstitial = false;
 		if (action != null) { action (); }
 	}
 }

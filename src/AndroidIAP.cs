@@ -53,16 +53,12 @@ public class AndroidIAP : IAPSystem
 			{
 				if (response == StoreResponse.Ok)
 				{
-					Transaction transaction = new Transaction ();
-					transaction.orderId = purchase.orderId;
-					transaction.productId = purchase.productId;
-
 					// A consumable is used up at once so that it can be bought again; anything else
 					// stays owned.
 					if (product.isConsumable) { Store.consume (product.id); }
 					else { product.purchaseState = PurchaseState.Purchased; }
 
-					PURCHASE_END (product, PurchaseResult.Success, string.Empty, transaction, onCompletionAction);
+					PURCHASE_END (product, PurchaseResult.Success, string.Empty, new Transaction (), onCompletionAction);
 				}
 				else
 				{

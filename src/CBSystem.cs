@@ -15,9 +15,7 @@ public abstract class CBSystem : MonoBehaviour
 	public bool isDummy { get { return this.GetType () == typeof (DummyCB); } }
 
 	public bool isCachingInterstitial { get; private set; }
-	public bool isShowingInterstitial { get; private set; }
 	public bool isCachingMoreApps { get; private set; }
-	public bool isShowingMoreApps { get; private set; }
 	public bool isCachingRewardedVideo { get; private set; }
 
 	//
@@ -69,7 +67,6 @@ public abstract class CBSystem : MonoBehaviour
 	protected void SHOW_INTERSTITIAL_BEGIN (string location, Action onCompletionAction)
 	{
 		if (CBManager.config.debugLogging) { Dbg.Log ("[CBSystem] SHOW_INTERSTITIAL_BEGIN \"{0}\" hasAction={1}", location, onCompletionAction != null); }
-		isShowingInterstitial = true;
 		interstitialShownAction = onCompletionAction;
 	}
 
@@ -77,7 +74,6 @@ public abstract class CBSystem : MonoBehaviour
 	{
 		if (CBManager.config.debugLogging) { Dbg.Log ("[CBSystem] SHOW_INTERSTITIAL_END"); }
 		Action action = interstitialShownAction;
-		isShowingInterstitial = false;
 		interstitialShownAction = null;
 		if (action != null) { action (); }
 	}
@@ -98,7 +94,6 @@ public abstract class CBSystem : MonoBehaviour
 	protected void SHOW_MORE_APPS_BEGIN (Action onCompletionAction)
 	{
 		if (CBManager.config.debugLogging) { Dbg.Log ("[CBSystem] SHOW_MORE_APPS_BEGIN hasAction={0}", onCompletionAction != null); }
-		isShowingMoreApps = true;
 		moreAppsShownAction = onCompletionAction;
 	}
 
@@ -106,7 +101,6 @@ public abstract class CBSystem : MonoBehaviour
 	{
 		if (CBManager.config.debugLogging) { Dbg.Log ("[CBSystem] SHOW_MORE_APPS_END"); }
 		Action action = moreAppsShownAction;
-		isShowingMoreApps = false;
 		moreAppsShownAction = null;
 		if (action != null) { action (); }
 	}

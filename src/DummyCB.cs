@@ -10,10 +10,6 @@ public class DummyCB : CBSystem
 	//	CBSystem Public Interface
 	//
 
-	/// <summary>
-	/// CBManager passes no config to a disabled platform, so nothing here may reach the logging
-	/// helpers.
-	/// </summary>
 	public override void Init (string appId, string appSignature) {}
 	public override bool IsInterstitialCached (string location) { return false; }
 	public override bool CacheInterstitial (string location, Action<bool, string> onCompletionAction) { return false; }

@@ -16,22 +16,12 @@ public class FAAManager : MonoBehaviour
 		public bool disabled;
 
 		public string apiKey;
-
-		//
-		//	System.Object Overrides
-		//
-
-		public override string ToString ()
-		{
-			return string.Format ("[FAAManager.Config {0} \"{1}\"]", disabled, apiKey);
-		}
 	}
 
 	//
 	//	FAAManager Private Class Data
 	//
 
-	private static FAAManager _instance;
 	private static FAASystem _system;
 
 	//
@@ -44,7 +34,6 @@ public class FAAManager : MonoBehaviour
 	//	FAAManager Public Static Interface
 	//
 
-	public static FAAManager instance { get { return _instance; } }
 	/// <summary>
 	/// Main uses this a second after its Start without waiting for it.
 	/// </summary>
@@ -53,11 +42,6 @@ public class FAAManager : MonoBehaviour
 	//
 	//	MonoBehaviour Overrides
 	//
-
-	private void Awake ()
-	{
-		_instance = this;
-	}
 
 	private void Start ()
 	{

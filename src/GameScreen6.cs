@@ -244,7 +244,6 @@ public class GameScreen6 : MonoBehaviour {
 			gotFact = false;
 		}
 
-		if (Celeb.comp.TrySetSprite (celebStr, CelebImage) == false) {
-		}
+		Celeb.comp.TrySetSprite (celebStr, CelebImage);
 	}
 }

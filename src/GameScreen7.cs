@@ -122,7 +122,7 @@ public class GameScreen7 : MonoBehaviour {
 	}
 
 	public void letterButtonPressed(int num){
-		if ( (AnagramSolvedStatus != 0) || (num >= letters.Length) || (buttonSlot[num] != 0) ) {
+		if ( (AnagramSolvedStatus != 0) || (buttonSlot[num] != 0) ) {
 			return;
 		}
 		for (int k = 0; k < answer.Length; ++k) {
@@ -138,7 +138,7 @@ public class GameScreen7 : MonoBehaviour {
 
 	public void answerSlotPressed(int slot){
 		// Letters placed by a hint stay where they are
-		if ( (AnagramSolvedStatus != 0) || (slot >= answer.Length) || (slotButton[slot] < 0) || (buttonSlot[slotButton[slot]] < 0) ) {
+		if ( (AnagramSolvedStatus != 0) || (slotButton[slot] < 0) || (buttonSlot[slotButton[slot]] < 0) ) {
 			return;
 		}
 		takeLetterBack(slotButton[slot]);
@@ -377,7 +377,6 @@ public class GameScreen7 : MonoBehaviour {
 			gotFact = false;
 		}
 
-		if (Celeb.comp.TrySetSprite (celebStr, CelebImage) == false) {
-		}
+		Celeb.comp.TrySetSprite (celebStr, CelebImage);
 	}
 }

@@ -16,22 +16,12 @@ public class IAPManager : MonoBehaviour
 		public bool disabled;
 
 		public bool debugLogging = true;
-
-		//
-		//	System.Object Overrides
-		//
-
-		public override string ToString ()
-		{
-			return string.Format ("[IAPManager.Config {0}]", disabled);
-		}
 	}
 
 	//
 	//	IAPManager Private Class Data
 	//
 
-	private static IAPManager _instance;
 	private static IAPSystem _system;
 
 	//
@@ -44,17 +34,11 @@ public class IAPManager : MonoBehaviour
 	//	IAPManager Public Static Interface
 	//
 
-	public static IAPManager instance { get { return _instance; } }
 	public static IAPSystem system { get { return _system; } }
 
 	//
 	//	MonoBehaviour Overrides
 	//
-
-	private void Awake ()
-	{
-		_instance = this;
-	}
 
 	private void Start ()
 	{

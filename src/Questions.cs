@@ -16,7 +16,8 @@ public class Questions : MonoBehaviour
 		public string fact;
 	}
 
-	// One picture, four text answers; answer1 is the right one.
+	// One picture, four text answers; answer1 is the right one. Kind 6 (a film still) has the same
+	// columns.
 	public class Question2
 	{
 		public string celeb;
@@ -51,15 +52,6 @@ public class Questions : MonoBehaviour
 		public string fact;
 	}
 
-	// A picture (a film still), four text answers; answer1 is the right one.
-	public class Question6
-	{
-		public string celeb;
-		public string question;
-		public string answer1, answer2, answer3, answer4;
-		public string fact;
-	}
-
 	// The anagram: a picture, the name to spell and three clues.
 	public class Question7
 	{
@@ -87,7 +79,7 @@ public class Questions : MonoBehaviour
 	public Question3[] QuestionType3;
 	public Question4[] QuestionType4;
 	public Question5[] QuestionType5;
-	public Question6[] QuestionType6;
+	public Question2[] QuestionType6;
 	public Question7[] QuestionType7;
 
 	public QuestionEntry[] AllQuestionList;
@@ -105,7 +97,7 @@ public class Questions : MonoBehaviour
 		List<Question3> list3 = new List<Question3>();
 		List<Question4> list4 = new List<Question4>();
 		List<Question5> list5 = new List<Question5>();
-		List<Question6> list6 = new List<Question6>();
+		List<Question2> list6 = new List<Question2>();
 		List<Question7> list7 = new List<Question7>();
 		List<QuestionEntry> all = new List<QuestionEntry>();
 
@@ -134,13 +126,8 @@ public class Questions : MonoBehaviour
 				list1.Add(q1);
 				break;
 			case 2:
-				Question2 q2 = new Question2();
-				q2.celeb = c[1];
-				q2.question = c[2];
-				q2.answer1 = c[3]; q2.answer2 = c[4]; q2.answer3 = c[5]; q2.answer4 = c[6];
-				q2.fact = Column(c, 7);
 				entry.numInTypeList = list2.Count;
-				list2.Add(q2);
+				list2.Add(PictureQuestion(c));
 				break;
 			case 3:
 				Question3 q3 = new Question3();
@@ -172,13 +159,8 @@ public class Questions : MonoBehaviour
 				list5.Add(q5);
 				break;
 			case 6:
-				Question6 q6 = new Question6();
-				q6.celeb = c[1];
-				q6.question = c[2];
-				q6.answer1 = c[3]; q6.answer2 = c[4]; q6.answer3 = c[5]; q6.answer4 = c[6];
-				q6.fact = Column(c, 7);
 				entry.numInTypeList = list6.Count;
-				list6.Add(q6);
+				list6.Add(PictureQuestion(c));
 				break;
 			case 7:
 				Question7 q7 = new Question7();
@@ -203,6 +185,17 @@ public class Questions : MonoBehaviour
 		QuestionType6 = list6.ToArray();
 		QuestionType7 = list7.ToArray();
 		AllQuestionList = all.ToArray();
+	}
+
+	// A row of kind 2 or 6.
+	private static Question2 PictureQuestion(string[] c)
+	{
+		Question2 q = new Question2();
+		q.celeb = c[1];
+		q.question = c[2];
+		q.answer1 = c[3]; q.answer2 = c[4]; q.answer3 = c[5]; q.answer4 = c[6];
+		q.fact = Column(c, 7);
+		return q;
 	}
 
 	// The fact is the last column; a row may leave it off.

@@ -16,22 +16,12 @@ public class SocialGamingManager : MonoBehaviour
 		public bool disabled;
 
 		public bool debugLogging = true;
-
-		//
-		//	System.Object Overrides
-		//
-
-		public override string ToString ()
-		{
-			return string.Format ("[SocialGamingManager.Config {0}]", disabled);
-		}
 	}
 
 	//
 	//	SocialGamingManager Private Class Data
 	//
 
-	private static SocialGamingManager _instance;
 	private static SocialGamingSystem _system;
 
 	//
@@ -44,17 +34,11 @@ public class SocialGamingManager : MonoBehaviour
 	//	SocialGamingManager Public Static Interface
 	//
 
-	public static SocialGamingManager instance { get { return _instance; } }
 	public static SocialGamingSystem system { get { return _system; } }
 
 	//
 	//	MonoBehaviour Overrides
 	//
-
-	private void Awake ()
-	{
-		_instance = this;
-	}
 
 	private void Start ()
 	{

@@ -18,22 +18,12 @@ public class VGLManager : MonoBehaviour
 		public string appId;
 
 		public bool debugLogging = true;
-
-		//
-		//	System.Object Overrides
-		//
-
-		public override string ToString ()
-		{
-			return string.Format ("[VGLManager.Config {0} \"{1}\"]", disabled, appId);
-		}
 	}
 
 	//
 	//	VGLManager Private Class Data
 	//
 
-	private static VGLManager _instance;
 	private static VGLSystem _system;
 
 	//
@@ -46,17 +36,11 @@ public class VGLManager : MonoBehaviour
 	//	VGLManager Public Static Interface
 	//
 
-	public static VGLManager instance { get { return _instance; } }
 	public static VGLSystem system { get { return _system; } }
 
 	//
 	//	MonoBehaviour Overrides
 	//
-
-	private void Awake ()
-	{
-		_instance = this;
-	}
 
 	private void Start ()
 	{

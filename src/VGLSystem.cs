@@ -12,7 +12,6 @@ public abstract class VGLSystem : MonoBehaviour
 	//
 
 	public VGLManager.Config config { get; set; }
-	public bool isInitialised { get; private set; }
 
 	//
 	//	VGLSystem Public Interface
@@ -32,6 +31,5 @@ public abstract class VGLSystem : MonoBehaviour
 	protected void INIT (string userId, VGL.Gender gender, int age)
 	{
 		if (config.debugLogging) { Dbg.Log ("[VGLSystem] INIT \"{0}\" user=\"{1}\" gender={2} age={3}", config.appId, userId, gender, age); }
-		isInitialised = true;
 	}
 }

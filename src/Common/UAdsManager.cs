@@ -37,7 +37,6 @@ namespace Common
 		//	UAdsManager Private Class Data
 		//
 
-		private static UAdsManager _instance;
 		private static UAdsSystem _system;
 
 		//
@@ -50,17 +49,11 @@ namespace Common
 		//	UAdsManager Public Static Interface
 		//
 
-		public static UAdsManager instance { get { return _instance; } }
 		public static UAdsSystem system { get { return _system; } }
 
 		//
 		//	MonoBehaviour Overrides
 		//
-
-		private void Awake ()
-		{
-			_instance = this;
-		}
 
 		private void Start ()
 		{

@@ -2,8 +2,6 @@ namespace IAP
 {
 	public enum PurchaseState
 	{
-		Purchased,
-		Cancelled,
-		Refunded
+		Purchased
 	}
 }

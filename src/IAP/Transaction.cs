@@ -1,11 +1,9 @@
 namespace IAP
 {
 	/// <summary>
-	/// The record of a paid purchase.
+	/// The record of a paid purchase; the game reads nothing from it.
 	/// </summary>
 	public class Transaction
 	{
-		public string orderId;
-		public string productId;
 	}
 }

@@ -9,7 +9,7 @@ namespace Supersonic {
 	public static class TextUtils {
 
 		public class StartsWith {
-			public string[] m_Require = null;
+			public string[] m_Require;
 		}
 
 		public class LineFilter {
@@ -24,10 +24,6 @@ namespace Supersonic {
 			List<string> kept = new List<string>();
 			string[] require = filter.m_StartsWith.m_Require;
 			foreach (string line in Lines(text)) {
-				if (require == null) {
-					kept.Add(line);
-					continue;
-				}
 				foreach (string prefix in require) {
 					if (line.StartsWith(prefix, StringComparison.Ordinal)) {
 						kept.Add(line);

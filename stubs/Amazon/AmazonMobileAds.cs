@@ -8,8 +8,8 @@ namespace com.amazon.mas.cpt.ads
 {
 	public enum AdType { Banner, Interstitial }
 	public enum Dock { Top, Bottom }
-	public enum HorizontalAlign { Left, Center, Right }
-	public enum AdFit { FitToScreenWidth, ExactAdFit }
+	public enum HorizontalAlign { Center }
+	public enum AdFit { ExactAdFit }
 
 	public class Ad
 	{

@@ -23,20 +23,13 @@ namespace UnityEngine
 			this.x = x; this.y = y; this.width = width; this.height = height;
 		}
 
-		public float xMin { get { return x; } }
-		public float yMin { get { return y; } }
-		public float xMax { get { return x + width; } }
-		public float yMax { get { return y + height; } }
-		public Vector2 position { get { return new Vector2(x, y); } }
-		public Vector2 size { get { return new Vector2(width, height); } }
-
 		public override string ToString()
 		{
 			return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
 		}
 	}
 
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12, RGBA4444 = 13, BGRA32 = 14 }
+	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
 	public class Texture : Object
 	{
@@ -128,13 +121,6 @@ namespace UnityEngine
 		string _text;
 		byte[] _bytes;
 
-		public TextAsset() : this("") { }
-
-		public TextAsset(string text)
-		{
-			_text = text;
-		}
-
 		internal TextAsset(byte[] bytes)
 		{
 			_bytes = bytes;
@@ -143,7 +129,6 @@ namespace UnityEngine
 		}
 
 		public string text { get { return _text; } }
-		public byte[] bytes { get { return _bytes ?? Encoding.UTF8.GetBytes(_text); } }
 
 		public override string ToString()
 		{
@@ -154,11 +139,6 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-
-		public static Object Load(string path)
-		{
-			return Load(path, typeof(Object));
-		}
 
 		public static T Load<T>(string path) where T : Object
 		{

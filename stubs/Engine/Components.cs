@@ -19,8 +19,6 @@ namespace UnityEngine
 
 		public float length { get; private set; }
 		public float normalizedTime { get; private set; }
-		public int shortNameHash { get { return Animator.StringToHash(name); } }
-		public int fullPathHash { get { return Animator.StringToHash("Base Layer." + name); } }
 		public bool IsName(string name) { return this.name == name || "Base Layer." + this.name == name; }
 	}
 
@@ -35,7 +33,6 @@ namespace UnityEngine
 		}
 
 		readonly Dictionary<string, State> states = new Dictionary<string, State>();
-		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		string current = "";
 		float elapsed;
 		int entry;
@@ -59,17 +56,6 @@ namespace UnityEngine
 			Enter(name);
 		}
 
-		public void ResetTrigger(string name) { }
-
-		public void Play(string stateName) { Play(stateName, -1, 0f); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-
-		public void Play(string stateName, int layer, float normalizedTime)
-		{
-			Enter(stateName);
-			elapsed = Length(stateName) * normalizedTime;
-		}
-
 		public void Rebind()
 		{
 			current = "";
@@ -81,23 +67,6 @@ namespace UnityEngine
 		{
 			float len = current == "" ? 0f : Length(current);
 			return new AnimatorStateInfo(current, len, len > 0f ? elapsed / len : 0f);
-		}
-
-		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
-
-		public static int StringToHash(string name)
-		{
-			unchecked
-			{
-				int h = (int)2166136261;
-				foreach (char c in name ?? "") h = (h ^ c) * 16777619;
-				return h;
-			}
 		}
 
 		float Length(string name)
@@ -163,11 +132,8 @@ namespace UnityEngine
 
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public bool playOnAwake { get; set; } = true;
-		public bool ignoreListenerPause { get; set; }
 
 		public bool isPlaying
 		{
@@ -176,17 +142,6 @@ namespace UnityEngine
 				if (!playing || paused || clip == null) return false;
 				return loop || Time.timeD < startedAt + clip.length;
 			}
-		}
-
-		public float time
-		{
-			get
-			{
-				if (!playing || clip == null || clip.length <= 0f) return 0f;
-				double t = (paused ? pausedAt : Time.timeD) - startedAt;
-				return loop ? (float)(t % clip.length) : (float)Math.Min(t, clip.length);
-			}
-			set { startedAt = Time.timeD - value; }
 		}
 
 		void OnEnable()
@@ -203,9 +158,6 @@ namespace UnityEngine
 			startedAt = Time.timeD;
 		}
 
-		public void Play(ulong delay) { Play(); }
-		public void PlayDelayed(float delay) { Play(); startedAt += delay; }
-
 		public void Stop()
 		{
 			playing = false;
@@ -219,43 +171,12 @@ namespace UnityEngine
 			pausedAt = Time.timeD;
 		}
 
-		public void UnPause()
-		{
-			if (!paused) return;
-			paused = false;
-			startedAt += Time.timeD - pausedAt;
-		}
-
-		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
-
-	public class AudioListener : Behaviour
-	{
-		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
-	}
-
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
 	public class Camera : Behaviour
 	{
 		float? m_aspect;
-
-		/// The first active, enabled camera tagged "MainCamera".
-		public static Camera main
-		{
-			get
-			{
-				foreach (var go in Engine.allObjects)
-				{
-					if (go.tag != "MainCamera" || !go.activeInHierarchy) continue;
-					var c = go.GetComponent<Camera>();
-					if (c != null && c.enabled) return c;
-				}
-				return null;
-			}
-		}
 
 		public float aspect
 		{
@@ -263,19 +184,7 @@ namespace UnityEngine
 			set { m_aspect = value; }
 		}
 
-		public void ResetAspect() { m_aspect = null; }
-
 		public float orthographicSize { get; set; } = 5f;
-		public bool orthographic { get; set; } = true;
-		public float fieldOfView { get; set; } = 60f;
-		public float depth { get; set; }
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
-		public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
-		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-		public int cullingMask { get; set; } = -1;
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
 	}
 
 	public class ScriptableObject : Object
@@ -294,14 +203,6 @@ namespace UnityEngine
 			Engine.Send(so, "Awake");
 			Engine.Send(so, "OnEnable");
 			return so;
-		}
-
-		public static ScriptableObject CreateInstance(string className)
-		{
-			foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-				foreach (var t in a.GetTypes())
-					if (t.Name == className && typeof(ScriptableObject).IsAssignableFrom(t)) return CreateInstance(t);
-			return CreateInstance((Type)null);
 		}
 	}
 }

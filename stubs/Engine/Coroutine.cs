@@ -1,7 +1,7 @@
 // Stand-in for Unity's coroutines and yield instructions: Coroutine, YieldInstruction, WaitForSeconds (game
-// time), WaitForSecondsRealtime, WaitForEndOfFrame, WaitUntil, WaitWhile, CustomYieldInstruction (waits while
-// keepWaiting) and AsyncOperation (waits until isDone). A yielded IEnumerator runs as a nested coroutine of the
-// same behaviour. Engine.Step resumes coroutines after Update (end-of-frame ones after OnGUI).
+// time), WaitForEndOfFrame, CustomYieldInstruction (waits while keepWaiting) and AsyncOperation (waits until
+// isDone). A yielded IEnumerator runs as a nested coroutine of the same behaviour. Engine.Step resumes
+// coroutines after Update (end-of-frame ones after OnGUI).
 using System;
 using System.Collections;
 
@@ -17,8 +17,6 @@ namespace UnityEngine
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
@@ -27,41 +25,16 @@ namespace UnityEngine
 		public virtual void Reset() { }
 	}
 
-	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		readonly float until;
-		public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-		public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return !predicate(); } }
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return predicate(); } }
-	}
-
 	/// An operation that finishes on its own; new AsyncOperation() is already done.
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; } = true;
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
 		internal readonly IEnumerator routine;
-		internal string methodName;
 		internal bool done;
 		// What the routine waits for: a frame (resumeFrame), a game time (resumeAt), the end of the frame,
 		// an AsyncOperation, or a nested coroutine (child, which resumes this one when it ends).

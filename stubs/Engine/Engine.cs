@@ -37,7 +37,6 @@ namespace UnityEngine
 		public static string loadedScene = "";
 
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		internal static readonly List<InvokeItem> invokes = new List<InvokeItem>();
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -47,14 +46,6 @@ namespace UnityEngine
 		static bool building;
 		static List<Behaviour> buildAwake = new List<Behaviour>();
 
-		internal class InvokeItem
-		{
-			public MonoBehaviour target;
-			public string method;
-			public double time;
-			public float repeat;
-		}
-
 		/// Forgets every object, scene, coroutine, pending key, GUI state and the PlayerPrefs cache; resets Time,
 		/// Random (seed 0) and quitRequested. No callbacks run.
 		public static void Reset()
@@ -62,7 +53,6 @@ namespace UnityEngine
 			foreach (var go in allObjects) go.destroyed = true;
 			allObjects.Clear();
 			coroutines.Clear();
-			invokes.Clear();
 			keysDown = new HashSet<KeyCode>();
 			pendingKeys = new HashSet<KeyCode>();
 			scenes.Clear();
@@ -141,7 +131,6 @@ namespace UnityEngine
 			foreach (var b in Behaviours())
 				if (b.started && b.isActiveAndEnabled) Send(b, "Update");
 			RunCoroutines(false);
-			RunInvokes();
 			foreach (var b in Behaviours())
 			{
 				var a = b as Animator;
@@ -353,13 +342,12 @@ namespace UnityEngine
 			if (mb != null)
 			{
 				StopCoroutines(mb);
-				invokes.RemoveAll(i => i.target == mb);
 			}
 			if (b != null && b.awoken) Send(b, "OnDestroy");
 			c.destroyed = true;
 		}
 
-		// ---- coroutines and Invoke
+		// ---- coroutines
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -382,22 +370,6 @@ namespace UnityEngine
 				if (co.done) continue;
 				if (co.owner.destroyed || !co.owner.m_gameObject.activeInHierarchy) { co.Stop(); continue; }
 				if (co.Ready(endOfFrame)) co.Run();
-			}
-		}
-
-		internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
-		{
-			invokes.Add(new InvokeItem { target = target, method = method, time = Time.timeD + time, repeat = repeat });
-		}
-
-		static void RunInvokes()
-		{
-			foreach (var item in invokes.ToArray())
-			{
-				if (item.time > Time.timeD + 1e-6 || !invokes.Contains(item)) continue;
-				if (item.repeat > 0f) item.time += item.repeat;
-				else invokes.Remove(item);
-				if (!item.target.destroyed) Send(item.target, item.method);
 			}
 		}
 
@@ -426,20 +398,6 @@ namespace UnityEngine
 		{
 			var m = FindMethod(target.GetType(), name, 0);
 			return m == null ? null : Call(m, target, null);
-		}
-
-		internal static bool SendMessage(object target, string name, object value)
-		{
-			var m = FindMethod(target.GetType(), name, 1);
-			if (m != null && (value == null ? !m.GetParameters()[0].ParameterType.IsValueType : m.GetParameters()[0].ParameterType.IsInstanceOfType(value)))
-			{
-				Call(m, target, new[] { value });
-				return true;
-			}
-			m = FindMethod(target.GetType(), name, 0);
-			if (m == null) return false;
-			Call(m, target, null);
-			return true;
 		}
 
 		static object Call(MethodInfo m, object target, object[] args)

@@ -1,6 +1,6 @@
-// Stand-in for UnityEngine.Events (UnityEvent, UnityEvent<T...>, UnityAction) and UnityEngine.SceneManagement
-// (SceneManager.LoadScene builds the host's scene at the end of the frame, like Application.LoadLevelAdditive;
-// the host's scenes are always added, so Single loads too).
+// Stand-in for UnityEngine.Events (UnityEvent, UnityEvent<T0>, UnityAction) and the namespace
+// UnityEngine.SceneManagement: Celeb imports it and uses no type from it. A namespace with no type does not
+// reach another assembly, so it holds one internal marker type that nothing uses.
 using System;
 using System.Collections.Generic;
 
@@ -8,8 +8,6 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
-	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
 	public abstract class UnityEventBase
 	{
@@ -25,7 +23,6 @@ namespace UnityEngine.Events
 		}
 
 		public void RemoveAllListeners() { calls.Clear(); }
-		public int GetPersistentEventCount() { return 0; }
 
 		protected Delegate[] Calls() { return calls.ToArray(); }
 
@@ -55,33 +52,13 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { Remove(call); }
 		public void Invoke(T0 arg0) { foreach (UnityAction<T0> c in Calls()) c(arg0); }
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-		public void Invoke(T0 arg0, T1 arg1) { foreach (UnityAction<T0, T1> c in Calls()) c(arg0, arg1); }
 	}
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single = 0, Additive = 1 }
-
-	public struct Scene
+	internal static class NamespaceMarker
 	{
-		public string name { get; internal set; }
-		public bool isLoaded { get { return !string.IsNullOrEmpty(name); } }
-	}
-
-	public static class SceneManager
-	{
-		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.QueueLoad(sceneName); }
-		public static Scene GetActiveScene() { return new Scene { name = Engine.loadedScene }; }
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's scene objects: Object (destruction, == null once destroyed, Instantiate), GameObject,
 // Component, Behaviour and MonoBehaviour (messages Awake, OnEnable, Start, Update, LateUpdate, OnGUI, OnDisable,
-// OnDestroy, OnApplicationQuit found by reflection on public or private methods; coroutines; Invoke). The life
+// OnDestroy, OnApplicationQuit found by reflection on public or private methods; coroutines). The life
 // cycle itself is run by the Engine class (Engine.cs); Transform and RectTransform are in Transform.cs.
 using System;
 using System.Collections;
@@ -24,10 +24,6 @@ namespace UnityEngine
 			get { var c = this as Component; return c != null && (object)c.m_gameObject != null ? c.m_gameObject.m_name : m_name; }
 			set { var c = this as Component; if (c != null && (object)c.m_gameObject != null) c.m_gameObject.m_name = value; else m_name = value; }
 		}
-
-		public HideFlags hideFlags { get; set; }
-
-		public int GetInstanceID() { return id; }
 
 		public override int GetHashCode() { return id; }
 
@@ -71,14 +67,6 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target) { }
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-		public static Object FindObjectOfType(Type type)
-		{
-			var all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
-
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
@@ -103,26 +91,6 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, false); }
 
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false); }
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent, worldPositionStays);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return Instantiate(original, position, rotation, null);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			var clone = (T)Cloner.Clone(original, parent, true, true, position, rotation);
-			return clone;
-		}
-
-		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false); }
-
 		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
 		internal void NewIdentity()
@@ -131,11 +99,6 @@ namespace UnityEngine
 			destroyed = false;
 		}
 	}
-
-	[Flags]
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
-
-	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 
 	public sealed class GameObject : Object
 	{
@@ -146,14 +109,7 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		Transform m_transform;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, true) { }
-
-		public GameObject(string name, params Type[] components) : this(name, true)
-		{
-			foreach (var t in components) AddComponent(t);
-		}
 
 		internal GameObject(string name, bool register)
 		{
@@ -164,10 +120,8 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_transform; } }
-		public GameObject gameObject { get { return this; } }
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-		public bool isStatic { get; set; }
 		public bool activeSelf { get { return m_active; } }
 
 		public bool activeInHierarchy
@@ -179,8 +133,6 @@ namespace UnityEngine
 				return !destroyed;
 			}
 		}
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		/// Deactivating calls OnDisable and stops the coroutines of the behaviours below; activating wakes them.
 		public void SetActive(bool value)
@@ -238,26 +190,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (var c in components)
-				if (c.GetType().Name == type) return c;
-			return null;
-		}
-
-		public T[] GetComponents<T>()
-		{
-			var list = new List<T>();
-			foreach (var c in components)
-				if (c is T) list.Add((T)(object)c);
-			return list.ToArray();
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			return components.FindAll(c => type.IsInstanceOfType(c)).ToArray();
-		}
-
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
 		/// Depth first, this object first; only active objects unless includeInactive.
@@ -267,28 +199,11 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : default(T);
 		}
 
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-
-		public Component GetComponentInChildren(Type type, bool includeInactive)
-		{
-			var list = new List<Component>();
-			Collect(m_transform, includeInactive, c => type.IsInstanceOfType(c), list);
-			return list.Count > 0 ? list[0] : null;
-		}
-
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			var list = new List<Component>();
 			Collect(m_transform, includeInactive, c => c is T, list);
 			return list.ConvertAll(c => (T)(object)c).ToArray();
-		}
-
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
-		{
-			result.Clear();
-			result.AddRange(GetComponentsInChildren<T>(includeInactive));
 		}
 
 		static void Collect(Transform t, bool includeInactive, Predicate<Component> match, List<Component> list)
@@ -298,80 +213,7 @@ namespace UnityEngine
 				if (match(c)) list.Add(c);
 			foreach (var child in t.children.ToArray()) Collect(child, includeInactive, match, list);
 		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (var t = m_transform; t != null; t = t.m_parent)
-			{
-				if (!t.m_gameObject.activeInHierarchy) continue;
-				var c = t.m_gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			for (var t = m_transform; t != null; t = t.m_parent)
-				if (includeInactive || t.m_gameObject.activeInHierarchy) list.AddRange(t.m_gameObject.GetComponents<T>());
-			return list.ToArray();
-		}
-
-		/// Calls the method of that name on every MonoBehaviour of this object.
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool found = false;
-			foreach (var c in components.ToArray())
-			{
-				var b = c as Behaviour;
-				if (b != null && Engine.SendMessage(b, methodName, value)) found = true;
-			}
-			if (!found && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (var go in GetComponentsInChildren<Transform>(true))
-				go.gameObject.SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-		}
-
-		/// The first active object with that name, or with that path ("Parent/Child").
-		public static GameObject Find(string name)
-		{
-			if (name == null) return null;
-			string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-			foreach (var go in Engine.allObjects)
-			{
-				if (!go.activeInHierarchy || go.m_name != parts[0]) continue;
-				if (parts.Length == 1) return go;
-				if (go.m_transform.m_parent != null) continue;
-				var t = go.m_transform.Find(parts[1]);
-				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-			}
-			return null;
-		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			var all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.allObjects.FindAll(go => go.activeInHierarchy && go.tag == tag).ToArray();
-		}
-
-		public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
 	}
-
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	public class Component : Object
 	{
@@ -381,23 +223,9 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return m_gameObject; } }
 		public Transform transform { get { return m_gameObject == null ? null : m_gameObject.transform; } }
-		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 
-		public bool CompareTag(string tag) { return m_gameObject.tag == tag; }
 		public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return m_gameObject.GetComponents(type); }
 		public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
-		public Component GetComponentInChildren(Type type) { return m_gameObject.GetComponentInChildren(type); }
-		public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return m_gameObject.GetComponentsInParent<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_gameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_gameObject.BroadcastMessage(methodName, parameter, options); }
 	}
 
 	public class Behaviour : Component
@@ -424,8 +252,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout { get; set; } = true;
-
 		public static void print(object message) { Debug.Log(message); }
 
 		/// Runs the routine up to its first yield now; it then resumes in later frames (see Engine.Step).
@@ -439,46 +265,5 @@ namespace UnityEngine
 			}
 			return Engine.StartCoroutine(this, routine);
 		}
-
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			var m = Engine.FindMethod(GetType(), methodName, value == null ? 0 : 1);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			var routine = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
-			var co = StartCoroutine(routine);
-			if (co != null) co.methodName = methodName;
-			return co;
-		}
-
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (var co in Engine.coroutines.ToArray())
-				if (co.owner == this && co.routine == routine) co.Stop();
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (var co in Engine.coroutines.ToArray())
-				if (co.owner == this && co.methodName == methodName) co.Stop();
-		}
-
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-
-		/// Calls the method by name after time seconds of game time (kept while the object is inactive, as in Unity).
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
-
-		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-
-		public bool IsInvoking() { return Engine.invokes.Exists(i => i.target == this); }
-
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.target == this && i.method == methodName); }
 	}
 }

@@ -58,16 +58,10 @@ namespace UnityEngine
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return Prefs.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { object v; return Prefs.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return Prefs.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static void SetInt(string key, int value) { Prefs[key] = value; }
-		public static void SetFloat(string key, float value) { Prefs[key] = value; }
 		public static void SetString(string key, string value) { Prefs[key] = value ?? ""; }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { Prefs.Remove(key); }
-		public static void DeleteAll() { Prefs.Clear(); }
 
 		public static void Save()
 		{
@@ -85,14 +79,14 @@ namespace UnityEngine
 		}
 	}
 
-	public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
+	public enum DeviceType { Desktop = 3 }
 
-	public enum NPOTSupport { None = 0, Restricted = 1, Full = 2 }
+	public enum NPOTSupport { None = 0 }
 
 	public enum RenderTextureFormat
 	{
-		ARGB32 = 0, Depth = 1, ARGBHalf = 2, Shadowmap = 3, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7,
-		ARGB2101010 = 8, DefaultHDR = 9, ARGBFloat = 11, RGFloat = 12, RGHalf = 13, RFloat = 14, RHalf = 15, R8 = 16,
+		ARGB32 = 0, Depth = 1, ARGBHalf = 2, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7,
+		DefaultHDR = 9, ARGBFloat = 11, RGFloat = 12, RGHalf = 13, RFloat = 14, RHalf = 15, R8 = 16,
 		ARGBInt = 17, RGInt = 18, RInt = 19
 	}
 
@@ -148,7 +142,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static int processorFrequency { get { return 0; } }
 		public static int supportedRenderTargetCount { get { return 0; } }
 		public static bool supports3DTextures { get { return false; } }
 		public static bool supportsAccelerometer { get { return false; } }
@@ -164,7 +157,6 @@ namespace UnityEngine
 		public static int supportsStencil { get { return 0; } }
 		public static bool supportsVibration { get { return false; } }
 		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
-		public static float batteryLevel { get { return -1f; } }
 
 		public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return false; }
 	}
@@ -178,16 +170,11 @@ namespace UnityEngine
 
 		static T Answer<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("") : default(T); }
 
-		public void Call(string methodName, params object[] args) { }
 		public T Call<T>(string methodName, params object[] args) { return Answer<T>(); }
 		public void CallStatic(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(); }
 		public T Get<T>(string fieldName) { return Answer<T>(); }
-		public void Set<T>(string fieldName, T val) { }
 		public T GetStatic<T>(string fieldName) { return Answer<T>(); }
-		public void SetStatic<T>(string fieldName, T val) { }
-		public IntPtr GetRawObject() { return IntPtr.Zero; }
-		public IntPtr GetRawClass() { return IntPtr.Zero; }
 		public void Dispose() { }
 		public override string ToString() { return className; }
 	}
@@ -197,23 +184,13 @@ namespace UnityEngine
 		public AndroidJavaClass(string className) : base(className) { }
 	}
 
-	public class AndroidJavaProxy
-	{
-		public readonly string javaInterface;
-		public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
-	}
-
 	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
 	public abstract class PropertyAttribute : Attribute
 	{
-		public int order { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class HeaderAttribute : PropertyAttribute
@@ -222,85 +199,14 @@ namespace UnityEngine
 		public HeaderAttribute(string header) { this.header = header; }
 	}
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class RangeAttribute : PropertyAttribute
-	{
-		public readonly float min, max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class TooltipAttribute : PropertyAttribute
-	{
-		public readonly string tooltip;
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
-	}
-
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public class SpaceAttribute : PropertyAttribute
-	{
-		public readonly float height;
-		public SpaceAttribute() { height = 8f; }
-		public SpaceAttribute(float height) { this.height = height; }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class TextAreaAttribute : PropertyAttribute
-	{
-		public TextAreaAttribute() { }
-		public TextAreaAttribute(int minLines, int maxLines) { }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class MultilineAttribute : PropertyAttribute
-	{
-		public MultilineAttribute() { }
-		public MultilineAttribute(int lines) { }
-	}
-
 	/// AddComponent adds the required components first.
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
 		public Type m_Type0, m_Type1, m_Type2;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
-	}
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ExecuteInEditMode : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class DisallowMultipleComponent : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class AddComponentMenu : Attribute
-	{
-		public AddComponentMenu(string menuName) { }
-		public AddComponentMenu(string menuName, int order) { }
-	}
-
-	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
-	public sealed class ContextMenu : Attribute
-	{
-		public ContextMenu(string itemName) { }
-	}
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class CreateAssetMenuAttribute : Attribute
-	{
-		public string fileName { get; set; }
-		public string menuName { get; set; }
-		public int order { get; set; }
 	}
 }
 
 namespace UnityEngine.Serialization
 {
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public class FormerlySerializedAsAttribute : Attribute
-	{
-		public FormerlySerializedAsAttribute(string oldName) { }
-	}
 }

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World = 0, Self = 1 }
-
 	public class Transform : Component, IEnumerable
 	{
 		internal Transform m_parent;
@@ -22,11 +20,7 @@ namespace UnityEngine
 		protected Transform() { }
 
 		public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
-		public Transform root { get { var t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
 		public int childCount { get { return children.Count; } }
-		public bool hasChanged { get; set; }
-
-		public void SetParent(Transform p) { SetParent(p, true); }
 
 		/// Moves this object under p (null: to the root), last among p's children; worldPositionStays keeps its world placement.
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -56,31 +50,6 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) { return children[index]; }
 
-		/// A child by name, or a path of names ("a/b/c"), active or not.
-		public Transform Find(string n)
-		{
-			var t = this;
-			foreach (var part in n.Split('/'))
-			{
-				Transform next = null;
-				if (part == "..") next = t.m_parent;
-				else foreach (var c in t.children) if (c.name == part) { next = c; break; }
-				if (next == null) return null;
-				t = next;
-			}
-			return t;
-		}
-
-		public Transform FindChild(string n) { return Find(n); }
-
-		public bool IsChildOf(Transform p)
-		{
-			for (var t = this; t != null; t = t.m_parent) if (t == p) return true;
-			return false;
-		}
-
-		public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.children.IndexOf(this); }
-
 		public void SetSiblingIndex(int index)
 		{
 			if (m_parent == null) return;
@@ -89,19 +58,9 @@ namespace UnityEngine
 			list.Insert(Mathf.Clamp(index, 0, list.Count), this);
 		}
 
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-		public void DetachChildren()
-		{
-			foreach (var c in children.ToArray()) c.SetParent(null, true);
-		}
-
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
-
-		public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value; } }
 
 		public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
 
@@ -149,10 +108,6 @@ namespace UnityEngine
 			get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); }
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			var v = m_localRotation * Vector3.Scale(m_localScale, p) + m_localPosition;
@@ -165,26 +120,6 @@ namespace UnityEngine
 			v = Quaternion.Inverse(m_localRotation) * (v - m_localPosition);
 			return new Vector3(Div(v.x, m_localScale.x), Div(v.y, m_localScale.y), Div(v.z, m_localScale.z));
 		}
-
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.World ? translation : rotation * translation;
-		}
-
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-
-		public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			var q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) localRotation = m_localRotation * q;
-			else rotation = q * rotation;
-		}
-
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
 		// Copies the placement of another transform (for Instantiate).
 		internal void CopyLocal(Transform from)
@@ -216,24 +151,9 @@ namespace UnityEngine
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		}
 
-		public Vector3 anchoredPosition3D
-		{
-			get { return localPosition; }
-			set { localPosition = value; }
-		}
-
 		public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
 		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 offsetMin { get; set; }
-		public Vector2 offsetMax { get; set; }
-
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-		}
-
-		public enum Axis { Horizontal = 0, Vertical = 1 }
 	}
 }

@@ -27,7 +27,6 @@ namespace UnityEngine.UI
 	public abstract class Graphic : UIBehaviour
 	{
 		public virtual Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
-		public bool raycastTarget { get; set; } = true;
 		public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
 	}
 

@@ -1,6 +1,6 @@
 // Stand-in for the Prime31 Chartboost plugin for Android (ChartboostAndroid): caches interstitials, the
-// more-apps page and rewarded videos by location on a later frame, shows them, and closes them a moment
-// later, raising ChartboostAndroidManager's events.
+// more-apps page and rewarded videos by location on a later frame, shows interstitials and the more-apps
+// page, and closes them a moment later, raising ChartboostAndroidManager's events.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -65,16 +65,6 @@ namespace Prime31
 		public static bool hasRewardedVideo(string location)
 		{
 			return rewardedVideos.Contains(location);
-		}
-
-		public static void showRewardedVideo(string location)
-		{
-			Show("rewarded video", rewardedVideos, location, delegate
-			{
-				ChartboostAndroidManager.RaiseDidCompleteRewardedVideo(location, 0);
-				ChartboostAndroidManager.RaiseDidDismissRewardedVideo(location);
-				ChartboostAndroidManager.RaiseDidCloseRewardedVideo(location);
-			});
 		}
 
 		static void Cache(string kind, HashSet<string> cached, string location, Action<string> didCache)

@@ -1,6 +1,6 @@
 // Stand-in for the Prime31 Chartboost plugin for Android's ChartboostAndroidManager: cache, dismiss,
-// close, click and finish events for interstitials, the more-apps page and rewarded videos. The finish
-// events carry the location and the reason ("dismiss", "close" or "click").
+// close and finish events for interstitials, the more-apps page and rewarded videos. The finish
+// events carry the location and the reason ("dismiss" or "close").
 using System;
 
 namespace Prime31
@@ -11,21 +11,18 @@ namespace Prime31
 		public static event Action<string, string> didFailToLoadInterstitialEvent;
 		public static event Action<string> didDismissInterstitialEvent;
 		public static event Action<string> didCloseInterstitialEvent;
-		public static event Action<string> didClickInterstitialEvent;
 		public static event Action<string, string> didFinishInterstitialEvent;
 
 		public static event Action<string> didCacheMoreAppsEvent;
 		public static event Action<string, string> didFailToLoadMoreAppsEvent;
 		public static event Action<string> didDismissMoreAppsEvent;
 		public static event Action<string> didCloseMoreAppsEvent;
-		public static event Action<string> didClickMoreAppsEvent;
 		public static event Action<string, string> didFinishMoreAppsEvent;
 
 		public static event Action<string> didCacheRewardedVideoEvent;
 		public static event Action<string, string> didFailToLoadRewardedVideoEvent;
 		public static event Action<string> didDismissRewardedVideoEvent;
 		public static event Action<string> didCloseRewardedVideoEvent;
-		public static event Action<string> didClickRewardedVideoEvent;
 		public static event Action<string, int> didCompleteRewardedVideoEvent;
 
 		internal static void RaiseDidCacheInterstitial(string location) { if (didCacheInterstitialEvent != null) didCacheInterstitialEvent(location); }
@@ -53,9 +50,6 @@ namespace Prime31
 		}
 
 		internal static void RaiseDidCacheRewardedVideo(string location) { if (didCacheRewardedVideoEvent != null) didCacheRewardedVideoEvent(location); }
-		internal static void RaiseDidCompleteRewardedVideo(string location, int reward) { if (didCompleteRewardedVideoEvent != null) didCompleteRewardedVideoEvent(location, reward); }
-		internal static void RaiseDidDismissRewardedVideo(string location) { if (didDismissRewardedVideoEvent != null) didDismissRewardedVideoEvent(location); }
-		internal static void RaiseDidCloseRewardedVideo(string location) { if (didCloseRewardedVideoEvent != null) didCloseRewardedVideoEvent(location); }
 
 		internal static void StubReset()
 		{

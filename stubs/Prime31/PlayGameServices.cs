@@ -1,5 +1,5 @@
 // Stand-in for the Prime31 Play Game Services plugin (PlayGameServices): sign-in a few frames after
-// authenticate (unless a test says the player declines), and achievements unlocked or incremented by id, logged.
+// authenticate (unless a test says the player declines), and achievements unlocked by id, logged.
 using System.Collections.Generic;
 using UnityEngine;
 using Stubs;
@@ -11,7 +11,7 @@ namespace Prime31
 		static bool signedIn;
 		/// <summary>Not in the plugin: set by a test before a start, the player declines the next sign-in (it never completes).</summary>
 		public static bool stubDeclineNextSignIn;
-		/// <summary>Not in the plugin: achievement id to steps reported (unlocked ones hold -1), for the host and tests to read.</summary>
+		/// <summary>Not in the plugin: each unlocked achievement id, holding -1, for the host and tests to read.</summary>
 		public static readonly Dictionary<string, int> stubAchievements = new Dictionary<string, int>();
 
 		public static void authenticate()
@@ -44,14 +44,6 @@ namespace Prime31
 		{
 			stubAchievements[achievementId] = -1;
 			Debug.Log("[PlayGameServices] unlockAchievement " + achievementId);
-		}
-
-		public static void incrementAchievement(string achievementId, int numSteps)
-		{
-			int steps;
-			stubAchievements.TryGetValue(achievementId, out steps);
-			if (steps != -1) stubAchievements[achievementId] = steps + numSteps;
-			Debug.Log("[PlayGameServices] incrementAchievement " + achievementId + " +" + numSteps);
 		}
 
 		internal static void StubReset()

@@ -11,8 +11,6 @@ namespace Common.Support
 	/// </summary>
 	public class ControlPanel : MonoBehaviour
 	{
-		public const string ToggleLabel = "Control Panel";
-
 		public static event Action onShow;
 		public static event Action onHide;
 
@@ -41,7 +39,7 @@ namespace Common.Support
 
 		void OnGUI ()
 		{
-			if (GUILayout.Button (ToggleLabel, CP.LO (0.3f, 0.05f)))
+			if (GUILayout.Button ("Control Panel", CP.LO (0.3f, 0.05f)))
 			{
 				SetOpen (!isOpen);
 			}
@@ -115,27 +113,14 @@ namespace Common.Support
 
 		static void DrawWatches (MonoBehaviour b)
 		{
+			// Only fields carry [Watch] in this game.
 			Type type = b.GetType ();
-			foreach (MemberInfo member in type.GetMembers (Members))
+			foreach (FieldInfo field in type.GetFields (Members))
 			{
-				if (!member.IsDefined (typeof (Watch), true))
+				if (field.IsDefined (typeof (Watch), true))
 				{
-					continue;
+					GUILayout.Label (type.Name + "." + field.Name + " = " + field.GetValue (b));
 				}
-				object value = null;
-				if (member is FieldInfo)
-				{
-					value = ((FieldInfo)member).GetValue (b);
-				}
-				else if (member is PropertyInfo)
-				{
-					value = ((PropertyInfo)member).GetValue (b, null);
-				}
-				else if (member is MethodInfo)
-				{
-					value = ((MethodInfo)member).Invoke (b, null);
-				}
-				GUILayout.Label (type.Name + "." + member.Name + " = " + value);
 			}
 		}
 	}
