@@ -36,8 +36,6 @@ public static class GameHost
 	public static int settleMinFrames = 20;
 	public static int settleMaxFrames = 180;
 
-	public static readonly string[] devScenes = { "ControlPanel", "CelebPanels", "Presets", "LogTest" };
-
 	// == Start and stop ======================================================
 
 	/// Resets the engine and the game's statics, registers the scenes, loads Boot (or options.scene) and runs
@@ -68,11 +66,11 @@ public static class GameHost
 
 			Engine.RegisterScene("Boot", BootScene.Build);
 			Engine.RegisterScene("Main", MainScene.Build);
-			DevScenes.Register();
+			foreach (var s in DevScenes.scenes) Engine.RegisterScene(s.Key, s.Value);
 
 			string scene = string.IsNullOrEmpty(options.scene) ? "Boot" : options.scene;
-			if (scene != "Boot" && Array.IndexOf(devScenes, scene) < 0)
-				throw new ArgumentException("unknown scene " + scene + " (Boot, " + string.Join(", ", devScenes) + ")");
+			if (scene != "Boot" && !DevScenes.scenes.ContainsKey(scene))
+				throw new ArgumentException("unknown scene " + scene + " (Boot, " + string.Join(", ", DevScenes.scenes.Keys) + ")");
 			Engine.LoadScene(scene);
 			if (scene == "Boot")
 				StepUntil(() => Engine.quitRequested || (Main.comp != null && Boot.instance != null && Boot.instance.PlayButton.activeSelf), 60 * 60 * 5);
@@ -127,11 +125,12 @@ public static class GameHost
 	/// so a reply from a local server (a download the game started) can arrive meanwhile.
 	public static string Wait(float seconds)
 	{
-		return Capture(() => WaitFrames((int)Math.Round(seconds * 60f)));
+		return Capture(() => WaitFor(seconds));
 	}
 
-	static void WaitFrames(int frames)
+	static void WaitFor(float seconds)
 	{
+		int frames = (int)Math.Round(seconds * 60f);
 		for (int i = 0; i < frames && !Engine.quitRequested; i++)
 		{
 			Engine.Step();
@@ -275,7 +274,7 @@ public static class GameHost
 			case "wait":
 				{
 					float s;
-					if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) WaitFrames((int)Math.Round(s * 60f));
+					if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) WaitFor(s);
 					else Print("[wait] usage: wait SECONDS");
 					break;
 				}
@@ -322,18 +321,6 @@ public static class GameHost
 		foreach (var go in c) if (go.activeInHierarchy) return go;
 		if (c.Count > 0) return c[0];
 		foreach (var go in Engine.allObjects) if (go.name == name) return go;
-		return null;
-	}
-
-	/// The first component of type T on an active object (or any, with activeOnly false).
-	public static T FindComponent<T>(bool activeOnly = true) where T : Component
-	{
-		foreach (var go in Engine.allObjects)
-		{
-			if (activeOnly && !go.activeInHierarchy) continue;
-			var c = go.GetComponent<T>();
-			if (c != null) return c;
-		}
 		return null;
 	}
 
@@ -471,19 +458,11 @@ public static class GameHost
 			Print("[tap] " + Label(name, index) + ": nothing to press there");
 			return false;
 		}
-		string why;
-		if (button != null)
-		{
-			why = WhyNot(go, button, order);
-			if (why != null) { Print("[tap] " + Label(name, index) + ": " + why + ", nothing happens"); return false; }
-			Print("[tap] " + Label(name, index));
-			Safely(() => button.onClick.Invoke());
-			return true;
-		}
-		why = WhyNot(go, null, order);
+		string why = WhyNot(go, button, order);
 		if (why != null) { Print("[tap] " + Label(name, index) + ": " + why + ", nothing happens"); return false; }
 		Print("[tap] " + Label(name, index));
-		Safely(() => TouchOn(touch, Vector2.zero, Vector2.zero, 0));
+		if (button != null) Safely(() => button.onClick.Invoke());
+		else Safely(() => TouchOn(touch, Vector2.zero, Vector2.zero, 0));
 		return true;
 	}
 
@@ -571,6 +550,7 @@ public static class GameHost
 		var order = Order();
 		var labels = new HashSet<Text>();
 		var counts = new Dictionary<string, List<GameObject>>();
+		var touchable = ActiveTouchArea();
 		foreach (var go in Engine.allObjects)
 		{
 			if (!go.activeInHierarchy) continue;
@@ -590,8 +570,7 @@ public static class GameHost
 				var lt = go.GetComponentInChildren<Text>();
 				string label = null;
 				if (lt != null && !string.IsNullOrEmpty(lt.text)) { label = Quote(lt.text); labels.Add(lt); }
-				else if (SpriteName(image) != null) label = SpriteName(image);
-				else if (raw != null && raw.texture != null) label = raw.texture.name;
+				else label = SpriteName(image) ?? (raw != null && raw.texture != null ? raw.texture.name : null);
 				string why = WhyNot(go, button, order);
 				sb.AppendLine("  " + name + ": button " + (label ?? "(blank)") + (why == null ? " [pressable]" : " [" + why + "]"));
 				continue;
@@ -610,8 +589,9 @@ public static class GameHost
 			var audio = go.GetComponent<AudioSource>();
 			if (audio != null && audio.clip != null && audio.isPlaying)
 				sb.AppendLine("  " + name + ": audio " + audio.clip.name + " playing, volume " + audio.volume.ToString("0.###", CultureInfo.InvariantCulture));
-			if (go.GetComponent<TouchBox>() != null)
-				sb.AppendLine("  " + name + ": touch area" + (ActiveTouchArea() != null && ActiveTouchArea().gameObject == go ? " [touchable]" : " [covered]"));
+			var tb = go.GetComponent<TouchBox>();
+			if (tb != null)
+				sb.AppendLine("  " + name + ": touch area" + (tb == touchable ? " [touchable]" : " [covered]"));
 		}
 		foreach (var item in Engine.guiItems)
 		{

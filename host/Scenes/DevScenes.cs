@@ -1,18 +1,18 @@
 // The developer scenes: the control panel bench (ControlPanel), the 3x3 picture grid (CelebPanels), the colour
 // presets check (Presets) and the log stress test (LogTest), built from the components made for them.
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
 
 public static class DevScenes
 {
-	public static void Register()
+	/// The scenes by name, as the host registers them and lets options.scene choose one.
+	public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
 	{
-		Engine.RegisterScene("ControlPanel", ControlPanel);
-		Engine.RegisterScene("CelebPanels", CelebPanels);
-		Engine.RegisterScene("Presets", Presets);
-		Engine.RegisterScene("LogTest", LogTest);
-	}
+		{ "ControlPanel", ControlPanel }, { "CelebPanels", CelebPanels }, { "Presets", Presets }, { "LogTest", LogTest },
+	};
 
 	/// The control panel with its drawers: the apps list, the system information and the PNG bench.
 	static void ControlPanel()

@@ -67,7 +67,6 @@ public static class MainScene
 
 		// == The game's screen =================================================
 		var ui = Obj("MainCanvas");
-		Add<HostLayer>(ui).sortOrder = 0;
 
 		main.MenuBar = Obj("MenuBar", ui);
 		main.LeftBlock = Obj("LeftBlock", ui, false);
@@ -76,7 +75,7 @@ public static class MainScene
 		main.IssueSelect2 = IssueSelect(ui, bp);
 
 		var screens = new GameObject[8];
-		for (int n = 1; n <= 6; n++) screens[n] = QuestionScreen(ui, n, bp);
+		for (int n = 1; n <= 6; n++) screens[n] = QuestionScreen(ui, n);
 		screens[7] = AnagramScreen(ui, main, bp);
 		main.GameScreen1 = screens[1];
 		main.GameScreen2 = screens[2];
@@ -190,7 +189,7 @@ public static class MainScene
 
 	static void Ambient(Animator a)
 	{
-		animators.RemoveAll(p => p.Key == a);
+		animators.Remove(a);
 	}
 
 	static GameObject RewardBadge(GameObject ui, string name)
@@ -266,7 +265,7 @@ public static class MainScene
 	/// A question screen of kind 1..6: its buttons (named ButtonN, pressing gameButtonNPressed, each with a
 	/// SelectButton clip), their marks (OverlayWhiteN, CorrectN whose clip reports the right answer, IncorrectN)
 	/// and texts, found by the fields of GameScreenN.
-	static GameObject QuestionScreen(GameObject ui, int n, ButtonPresses bp)
+	static GameObject QuestionScreen(GameObject ui, int n)
 	{
 		var type = typeof(Main).Assembly.GetType("GameScreen" + n);
 		var gs = Obj("GameScreen" + n, ui, false);
