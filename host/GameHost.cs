@@ -51,11 +51,6 @@ public static class GameHost
 			SceneKit.Reset();
 			PlayOnEnable.Clear();
 			busyChecks.Clear();
-			// Coroutines makes its surrogate in its static constructor, once a process (reading the statics above
-			// runs it), so the reset engine has lost it: it is made again as that constructor makes it.
-			var coroutines = typeof(Toolbox.Coroutines);
-			coroutines.GetField("_surrogate", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null,
-				SceneKit.Add(new GameObject("[Toolbox.Coroutines.Surrogate]"), coroutines.GetNestedType("Surrogate", BindingFlags.NonPublic)));
 			Engine.SetScreenSize(options.width, options.height);
 			if (!string.IsNullOrEmpty(options.save))
 			{

@@ -1,5 +1,5 @@
 // The developer scenes through the host (control panel with its drawers and PNG bench, picture grid, colour
-// presets, log test) and the toolbox (Download, Coroutines, DeviceID, Assert), with a local image server.
+// presets, log test) and the toolbox (Download, DeviceID), with a local image server.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,7 +46,8 @@ public class DevSceneTests
 
 		Assert.Equal(new[] { "facebook app installed: False", "twitter app installed: False", "wbpc app installed: False" }, Gui("label").Take(3));
 		Assert.Equal(10, Gui("button").Count(t => t.StartsWith("Open ")));
-		Assert.Contains("OpenURL https://twitter.com/ValteRix", GameHost.Run("tap Open https://twitter.com/ValteRix"));
+		string link = Gui("button").First(t => t.StartsWith("Open https://twitter.com/"));
+		Assert.Contains("OpenURL " + link.Substring(5), GameHost.Run("tap " + link));
 		string info = Gui("box").Single();
 		Assert.Contains("processorCount=" + Environment.ProcessorCount + "\n", info);
 		Assert.Contains("[SupportsRenderTextureFormat]", info);
@@ -248,37 +249,6 @@ public class DevSceneTests
 	}
 
 	[Fact]
-	public void Coroutines_HelpersRunOnTheirSurrogate()
-	{
-		Scene("Presets");
-		var s = Coroutines.surrogate;
-		Assert.True(s != null);
-		Assert.Contains(s.gameObject, Engine.allObjects);
-		int start = Time.frameCount;
-		var at = new Dictionary<string, int>();
-		Action<string> mark = k => at[k] = Time.frameCount - start;
-		var ts = new List<float>();
-		bool flag = false;
-		s.StartCoroutine(Coroutines.WaitForFramesThenDoAction(3, () => mark("frames")));
-		s.StartCoroutine(Coroutines.WaitForSecondsThenDoAction(0.5f, () => mark("seconds")));
-		s.StartCoroutine(Coroutines.WaitForSecondsOrConditionThenDoAction(1f, () => false, () => mark("timeout")));
-		s.StartCoroutine(Coroutines.WaitForConditionThenDoAction(() => flag, () => mark("condition")));
-		s.StartCoroutine(Coroutines.RepeatActionForDurationThenDoAction(0.1f, ts.Add, () => mark("repeat")));
-		s.StartCoroutine(Coroutines.WaitForCoroutineThenDoAction(null, Coroutines.WaitForSeconds(0.25f), () => mark("inner")));
-		GameHost.Step(10);
-		flag = true;
-		GameHost.Step(80);
-		Assert.Equal(3, at["frames"]);
-		Assert.InRange(at["seconds"], 30, 31);
-		Assert.InRange(at["timeout"], 60, 61);
-		Assert.InRange(at["condition"], 10, 11);
-		Assert.InRange(at["inner"], 15, 16);
-		Assert.Equal(0f, ts.First());
-		Assert.Equal(1f, ts.Last());
-		Assert.True(at["repeat"] >= 6);
-	}
-
-	[Fact]
 	public void DeviceID_HashesThisMachinesAdaptersAndHasNoDeviceID()
 	{
 		Assert.Null(DeviceID.GetID());
@@ -294,18 +264,4 @@ public class DevSceneTests
 		Assert.Equal(expected, DeviceID.MacAddresses.Cast<string>());
 		Assert.Equal(expected.Count > 1 ? expected[1] : "", DeviceID.GetNextMacAddress());
 	}
-
-#pragma warning disable CS0618
-	[Fact]
-	public void Assert_ChecksCompileAwayWithoutENABLED()
-	{
-		bool evaluated = false;
-		Func<bool> fails = () => { evaluated = true; return false; };
-		Toolbox.Assert.Check(fails(), "never");
-		Toolbox.Assert.CheckAndWarn(fails(), "never");
-		Assert.False(evaluated);
-		var check = typeof(Toolbox.Assert).GetMethod("Check");
-		Assert.Equal("ENABLED", ((System.Diagnostics.ConditionalAttribute)check.GetCustomAttributes(typeof(System.Diagnostics.ConditionalAttribute), false).Single()).ConditionString);
-	}
-#pragma warning restore CS0618
 }

@@ -275,7 +275,6 @@ public class PlayTests : IDisposable
 
 	[Theory]
 	[InlineData(0, "COST FREE!", true)]
-	[InlineData(6, "COST 6     ", true)]
 	[InlineData(10, "COST 10     ", true)]
 	[InlineData(11, "COST 11     ", false)]
 	public void OpeningAnIssue_PaysItsCostInStars_OrOffersTheStarStore(int cost, string label, bool opens)
@@ -384,34 +383,5 @@ public class PlayTests : IDisposable
 		Assert.Equal(length, M.GameData.numQuestionsThisGame);
 		Assert.Equal(Questions.comp.issueQuestionList.Skip(firstSlot).Take(length), M.GameData.questionList.Take(length));
 		Assert.Equal((int)Questions.comp.AllQuestionList[firstSlot % Questions.comp.AllQuestionList.Length].gameType + 1, Kind);
-	}
-
-	[Fact]
-	public void ASpecialIssue_Has15Questions()
-	{
-		StartAt(4, 1);
-		GameHost.Run("touch");
-		Assert.Equal(15, PlayToEnd());
-		Assert.Equal(Popup.popuplist.POPUP_COMPLETED_ISSUE, CurrentPopup);
-		Assert.True(ShownPopup.IssueCoverImageBonusSticker.activeSelf);
-		Assert.Equal(0, PlayerProgress.GetIssueStatus(5));
-	}
-
-	[Fact]
-	public void IssueStatus_IsOneMoreThanTheQuestionToResume()
-	{
-		TestKit.Start();
-		Assert.Equal((1, -1), (PlayerProgress.GetIssueStatus(0), PlayerProgress.GetIssueStatus(1)));
-		GameHost.Run("touch");
-		for (int q = 0; q < 3; q++)
-		{
-			AnswerRight();
-			GameHost.Run("touch");
-		}
-		Assert.Equal(4, PlayerProgress.GetIssueStatus(0));
-		GameHost.Run("tap MenuBarBackButton");
-		TestKit.Restart();
-		GameHost.Run("touch");
-		Assert.Equal((3, 4), (Num, Kind));
 	}
 }

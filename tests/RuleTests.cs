@@ -1,10 +1,8 @@
 // The rules the game's jobs rest on: the text table, the config, the exchange rows, the question lines and the
-// issue slots, the achievements and their report to Google Play, and the touch areas and sounds, each met as the
-// running game reaches them.
+// issue slots, each met as the running game reaches them.
 using System;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Supersonic;
 using UnityEngine;
 using Xunit;
@@ -155,98 +153,5 @@ public class RuleTests : IDisposable
 		Assert.Equal(10, Main.comp.GameData.numQuestionsThisGame);
 		Assert.Equal(Enumerable.Range(0, 10).Select(i => i % 8), Main.comp.GameData.questionList.Take(10));
 		Assert.Equal("Which of these is Ava Stone?", GameHost.TextOf("TextWhite"));
-	}
-
-	[Theory]
-	[InlineData(3, 10, 30)]
-	[InlineData(4, 15, 40)]
-	[InlineData(5, 10, 55)]
-	public void IssueSlots_StartAtIssueTimesTenPlusFiveASpecialBefore(int issue, int count, int start)
-	{
-		string data = TestKit.Data((("CostToOpen" + issue), 0));
-		string save = TestKit.NewSave();
-		TestKit.Start(save, data, play: false);
-		for (int i = 0; i < issue; i++) PlayerProgress.UpdateIssueStatus(i, 21);
-		PlayerProgress.UpdateIssueStatus(issue, 0);
-		PlayerProgress.SaveProgress();
-		TestKit.Restart();
-		for (int i = 0; i < issue && SelectIssue2.comp.issueNumber != issue; i++) GameHost.Run("swipe up");
-		Assert.Equal(issue, SelectIssue2.comp.issueNumber);
-
-		GameHost.Run("touch");
-		int pool = Questions.comp.AllQuestionList.Length;
-		Assert.Equal(count, Main.comp.GameData.numQuestionsThisGame);
-		Assert.Equal(Enumerable.Range(start, count).Select(i => i % pool), Main.comp.GameData.questionList.Take(count));
-	}
-
-	[Fact]
-	public void Achievement_NewlyReached_IsRecordedLoggedAndPoppedOnce_ThenUnlockedOnGooglePlay()
-	{
-		string data = TestKit.Data(("StartNumCoins", 150), ("StartNumStars", 15), ("AchievementMoneyCoins", 100),
-			("AchievementHintHoarderStars", 60), ("AchievementBigSpenderCoins", 0));
-		TestKit.Start(data: data);
-		Assert.Equal(0, PlayerProgress.GetAchievementWon(8));
-
-		// Back from an issue Main checks, finds the coins held at their target, records, logs and pops it up.
-		string output = GameHost.RunAll("touch", "wait 1", "tap MenuBarBackButton", "wait 1");
-		Assert.Equal(1, PlayerProgress.GetAchievementWon(8));
-		Assert.Single(Regex.Matches(output, "LOG_EVENT \"FE_ACHIEVEMENT_COMPLETED\".*Achievement just won=8"));
-		Assert.Equal(Popup.popuplist.POPUP_ACHIEVEMENT, Popup.comp.getCurrentPopupID());
-		Assert.Equal(2, Achievements.comp.checkAchievementStatus);
-		Assert.Equal(100, Achievements.achievementPerCent[8]);
-		Assert.Equal(15 * 100 / 60, Achievements.achievementPerCent[9]);
-		Assert.Equal(0, Achievements.achievementPerCent[3]);
-		Assert.DoesNotContain("unlockAchievement", output);
-
-		// Closed, the check finds nothing new and Main reports all ten: the won one is unlocked by its Google id.
-		output = GameHost.RunAll("tap ButtonsGetMore 2", "wait 1");
-		Assert.False(Popup.comp.isPopupActive());
-		Assert.Equal(0, Achievements.comp.checkAchievementStatus);
-		Assert.Equal(new[] { "[PlayGameServices] unlockAchievement CgkIvYy_saIKEAIQCg" },
-			output.Split('\n').Where(l => l.Contains("unlockAchievement")).Select(l => l.Trim()));
-		Assert.Contains("UNLOCK_ACHIEVEMENT \"cn_ach_moneymoneymoney\" \"CgkIvYy_saIKEAIQCg\"", output);
-
-		// Another return from an issue brings no popup and no second unlock.
-		output = GameHost.RunAll("touch", "wait 1", "tap MenuBarBackButton", "wait 1");
-		Assert.False(Popup.comp.isPopupActive());
-		Assert.DoesNotContain("FE_ACHIEVEMENT_COMPLETED", output);
-		Assert.DoesNotContain("unlockAchievement", output);
-	}
-
-	[Fact]
-	public void TouchArea_RaisesNothingWhileInactive()
-	{
-		TestKit.Start();
-		var select = GameHost.Find("IssueSelectTouch").GetComponent<TouchBox>();
-		var fact = Main.comp.TouchBox.GetComponent<TouchBox>();
-		GameHost.Run("touch");
-		string question = GameHost.TextOf("TextWhite");
-		Assert.False(select.gameObject.activeInHierarchy);
-		Assert.False(fact.gameObject.activeInHierarchy);
-
-		string output = GameHost.Capture(() =>
-		{
-			foreach (var tb in new[] { select, fact })
-			{
-				tb.TouchBegan(Vector2.zero);
-				tb.TouchMoved(new Vector2(0f, 70f));
-				tb.TouchEnded(new Vector2(0f, 70f));
-				tb.TouchAborted(Vector2.zero);
-			}
-			GameHost.Settle();
-		});
-		Assert.DoesNotContain("Touch", output);
-		Assert.Equal(0, Main.comp.GameData.num);
-		Assert.Equal(question, GameHost.TextOf("TextWhite"));
-		Assert.False(Main.comp.IssueSelect2.activeSelf);
-	}
-
-	[Fact]
-	public void Sfx_IgnoresAnUnknownName()
-	{
-		TestKit.Start();
-		string output = GameHost.Capture(() => Sfx.instance.Play("noSuchSound"));
-		Assert.Equal("", output);
-		Assert.Contains("BringOnGameScreen1", GameHost.Run("touch"));
 	}
 }

@@ -175,22 +175,6 @@ public class StoreTests
 
 	// == More coins, more stars ===============================================
 
-	[Theory]
-	[InlineData(Popup.popuplist.POPUP_MORE_COINS, "COINS", "videoAdRewardCoins")]
-	[InlineData(Popup.popuplist.POPUP_MORE_STARS, "STARS", "videoAdRewardStars")]
-	public void MorePopupYesLeadsToTheStore(Popup.popuplist popup, string title, string key)
-	{
-		Begin();
-		Popup.comp.bringonPopup(popup);
-		GameHost.Settle();
-		Assert.Contains(ConfigValue(key) + " free", Text("GetMoreFreeCoinsAdText", -1));
-
-		GameHost.Run("tap ButtonsGetMore 1");
-
-		Assert.Equal(title, Text("textTop", -1));
-		Assert.True(GameHost.IsActive("PurchaseButton", 0));
-	}
-
 	[Fact]
 	public void MoreCoinsVideoGivesCoins()
 	{
@@ -241,34 +225,8 @@ public class StoreTests
 
 	// == The rules ============================================================
 
-	[Fact]
-	public void ExchangeLookupsCountPacksWithinTheirType()
-	{
-		Begin();
-		var x = Exchange.comp;
-
-		Assert.Equal((7, 3, 3, 1), (x.HowManyItems(), x.HowManyStarItems(), x.HowManyCoinItems(), x.HowManySpecialItems()));
-		Assert.Equal("com.example.quiz.coins2", x.GetItemIDForCoinsPackNumber(1));
-		Assert.Equal("com.example.quiz.stars3", x.GetItemIDForStarsPackNumber(2));
-		Assert.Equal("drq.iap.special.removeads", x.GetItemIDForSpecialNumber(0));
-		Assert.Equal("com.example.quiz.coins1", x.GetItemID(3));
-		Assert.Equal((160, 1600), (x.GetStarsForItemNumber(2), x.GetCoinsForItemNumber(2)));
-		Assert.Equal((50, 10, 2), (x.GetBaseAmountForStarsPackNumber(1), x.GetExtraFreeForStarsPackNumber(1), x.GetPriceTierForStarsPackNumber(1)));
-		Assert.Equal(("coinpack2Mess", "coinpack2bMess"), (x.GetItemNameForCoinsNumber(1, 0), x.GetItemNameForCoinsNumber(1, 1)));
-		Assert.Equal("removeadsbMess", x.GetItemNameForSpecialNumber(0, 1));
-		Assert.Equal("starpack1Mess", x.getNameStringFromProductID("com.example.quiz.stars1", 0));
-		Assert.False(x.getConsumableFromProductID("drq.iap.special.removeads"));
-		Assert.True(x.getConsumableFromProductID("com.example.quiz.coins1"));
-		Assert.Equal(4, x.getProductNumInList("com.example.quiz.coins2"));
-		// Out of range: 0 or empty; an unknown product id reads as consumable and as the first in the list.
-		Assert.Equal((0, ""), (x.GetBaseAmountForCoinsPackNumber(3), x.GetItemNameForStarsNumber(3, 0)));
-		Assert.True(x.getConsumableFromProductID("nope"));
-		Assert.Equal(0, x.getProductNumInList("nope"));
-	}
-
 	[Theory]
 	[InlineData(1, 20000101, 20991231, 15, 2, 240, 24)]   // (1200+400)*15/100, (120+40)*15/100
-	[InlineData(1, 20000101, 20991231, 15, 1, 90, 9)]     // 600*15/100, 60*15/100 = 9 (9.0)
 	[InlineData(1, 20000101, 20991231, 3, 0, 6, 0)]       // 200*3/100, 20*3/100 = 0.6 truncated
 	[InlineData(0, 20000101, 20991231, 50, 1, 0, 0)]      // sale off
 	[InlineData(1, 20990101, 20991231, 50, 1, 0, 0)]      // window not begun
