@@ -20,10 +20,14 @@ public class HostOptions
 	public int? seed;
 	/// DataDownload's live and test base URL; null or empty: the bundled data.
 	public string dataUrl;
-	/// A developer scene (ControlPanel, CelebPanels, Presets, LogTest) instead of Boot.
+	/// A developer scene (ControlPanel, CelebPanels, Presets, LogTest, Toolbox) instead of Boot.
 	public string scene;
-	/// Base URL of TextureLibrary in the CelebPanels scene; null keeps its own.
+	/// Base URL of TextureLibrary in the CelebPanels scene (and of the Toolbox scene's download); null keeps its own.
 	public string imageUrl;
+	/// What the offers completed on the offer wall are worth (credited by the Tapjoy stand-in when it closes).
+	public int offerWallCoins;
+	/// The player declines the Google Play sign-in at start.
+	public bool declineSignIn;
 	/// Also write all output to the console as it comes (the console program); Run returns it either way.
 	public bool echo;
 }
@@ -48,6 +52,8 @@ public static class GameHost
 			ResetStatics();
 			Engine.Reset();
 			Stubs.StubScheduler.Reset();
+			Prime31.Tapjoy.stubOfferWallCoins = options.offerWallCoins;
+			Prime31.PlayGameServices.stubDeclineNextSignIn = options.declineSignIn;
 			SceneKit.Reset();
 			PlayOnEnable.Clear();
 			busyChecks.Clear();

@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Usage = "options: --width N --height N --save DIR --seed N --data-url URL --image-url URL --script FILE --scene NAME";
+	const string Usage = "options: --width N --height N --save DIR --seed N --data-url URL --image-url URL --script FILE --scene NAME --offer-wall-coins N --decline-sign-in";
 
 	public static int Main(string[] args)
 	{
@@ -27,6 +27,8 @@ public static class Program
 				case "--image-url": o.imageUrl = v; i++; break;
 				case "--script": script = v; i++; break;
 				case "--scene": o.scene = v; i++; break;
+				case "--offer-wall-coins": o.offerWallCoins = int.Parse(v, CultureInfo.InvariantCulture); i++; break;
+				case "--decline-sign-in": o.declineSignIn = true; break;
 				default:
 					Console.Error.WriteLine("unknown option " + a + "\n" + Usage);
 					return 2;

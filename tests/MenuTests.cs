@@ -171,8 +171,7 @@ public class MenuTests : IDisposable
 	[Fact]
 	public void GooglePlay_SignInButton_ThenAchievements()
 	{
-		PlayGameServices.stubDeclineNextSignIn = true;
-		Go();
+		TestKit.Start(Save(), TestKit.Data(), options: new HostOptions { declineSignIn = true });
 		Run("tap MenuSettingsButton");
 		Assert.False(GameHost.IsActive("GamesCentreGoogle"));
 		Assert.Contains("[PlayGameServices] signed in", Run("tap GamesCentreGoogleSign"));

@@ -84,6 +84,17 @@ public class StoreTests
 		Assert.Contains("PurchaseButton 1: button \"Bag of Stars\" [not interactable]", GameHost.Screen());
 	}
 
+	[Fact]
+	public void StoreTappedBeforeTheProductsAreAskedFor_ShowsAllItsButtons()
+	{
+		string output = TestKit.Start() + GameHost.RunAll("tap MenuCoinButton", "wait 2");
+
+		Assert.Contains("REQUEST_BEGIN \"\"", output);
+		Assert.DoesNotContain("Exception", output);
+		Assert.True(PackButton(4).interactable);
+		Assert.True(GameHost.IsActive("PurchaseButton", 5));
+	}
+
 	// == Buying ===============================================================
 
 	[Theory]
@@ -152,15 +163,16 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void OfferWallBalanceIsAddedAsCoinsAndSpent()
+	public void OfferWallCoinsAreAddedOnceItClosesAndSpent()
 	{
-		Begin();
+		TestKit.Start(options: new HostOptions { offerWallCoins = 25 });
+		GameHost.Wait(2f);
 		int coins = PlayerProgress.GetNumCoins();
 		GameHost.Run("tap MenuCoinButton");
 		Assert.True(PackButton(4).interactable);
-		Prime31.Tapjoy.stubAwardCurrency(25);
 
 		string output = GameHost.Run("tap PurchaseButton 4");
+		Assert.Equal(coins, PlayerProgress.GetNumCoins());
 		Assert.Contains("[Tapjoy] showPlacement offerwall", output);
 		Assert.False(MusicPlaying());
 		output += GameHost.Wait(2f);

@@ -1,5 +1,6 @@
 // The developer scenes: the control panel bench (ControlPanel), the 3x3 picture grid (CelebPanels), the colour
-// presets check (Presets) and the log stress test (LogTest), built from the components made for them.
+// presets check (Presets), the log stress test (LogTest), built from the components made for them, and the
+// toolbox's short example (Toolbox).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,6 +13,7 @@ public static class DevScenes
 	public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
 	{
 		{ "ControlPanel", ControlPanel }, { "CelebPanels", CelebPanels }, { "Presets", Presets }, { "LogTest", LogTest },
+		{ "Toolbox", Toolbox },
 	};
 
 	/// The control panel with its drawers: the apps list, the system information and the PNG bench.
@@ -63,6 +65,14 @@ public static class DevScenes
 	{
 		Add<global::LogTest>(Obj("LogTest"));
 	}
+
+	/// The toolbox's example: one picture downloaded from the --image-url folder, then the device's ids.
+	static void Toolbox()
+	{
+		var example = Add<ToolboxExample>(Obj("ToolboxExample"));
+		string url = GameHost.options.imageUrl;
+		if (!string.IsNullOrEmpty(url)) example.url = (url.EndsWith("/") ? url : url + "/") + "BradPitt.png";
+	}
 }
 
 /// The panel prefab's button calls OnButton of its own panel (a copy's button, its copy's panel).
@@ -74,5 +84,24 @@ public class PanelButton : MonoBehaviour
 		var panel = GetComponent<CelebPanel>();
 		button.onClick = new Button.ButtonClickedEvent();
 		button.onClick.AddListener(panel.OnButton);
+	}
+}
+
+/// Downloads url with Toolbox.Download and logs the outcome, and logs what Toolbox.DeviceID finds.
+public class ToolboxExample : MonoBehaviour
+{
+	public string url = "http://images.example/celebs/BradPitt.png";
+	public float timeOut = 10f;
+
+	void Start()
+	{
+		Debug.Log("[Toolbox] download " + url);
+		Toolbox.Download.BeginDownload(url, timeOut, null, (success, www, context) =>
+		{
+			if (success) Debug.Log("[Toolbox] downloaded " + www.bytes.Length + " bytes");
+			else Debug.Log("[Toolbox] download failed: " + (www != null ? www.error : "timed out"));
+		});
+		Debug.Log("[Toolbox] DeviceID.GetID() = " + (Toolbox.DeviceID.GetID() ?? "null"));
+		Debug.Log("[Toolbox] DeviceID.GetActiveMACAddresses() = " + Toolbox.DeviceID.GetActiveMACAddresses());
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Prime31 Play Game Services plugin (PlayGameServices): sign-in a few frames after
-// authenticate (unless a test says the player declines), and achievements unlocked by id, logged.
+// authenticate (unless the host says the player declines), and achievements unlocked by id, logged.
 using System.Collections.Generic;
 using UnityEngine;
 using Stubs;
@@ -9,7 +9,7 @@ namespace Prime31
 	public static class PlayGameServices
 	{
 		static bool signedIn;
-		/// <summary>Not in the plugin: set by a test before a start, the player declines the next sign-in (it never completes).</summary>
+		/// <summary>Not in the plugin: set by the host before a start (--decline-sign-in), the player declines the next sign-in (it never completes).</summary>
 		public static bool stubDeclineNextSignIn;
 		/// <summary>Not in the plugin: each unlocked achievement id, holding -1, for the host and tests to read.</summary>
 		public static readonly Dictionary<string, int> stubAchievements = new Dictionary<string, int>();

@@ -1,5 +1,6 @@
-// Stand-in for the Prime31 Tapjoy plugin's Tapjoy class: init, placements and a small currency ledger,
-// answered on a later frame through TapjoyManager's events.
+// Stand-in for the Prime31 Tapjoy plugin's Tapjoy class: init, placements and a small currency ledger (credited
+// when a placement closes, by what the host says its offers are worth), answered on a later frame through
+// TapjoyManager's events.
 using System.Collections.Generic;
 using UnityEngine;
 using Stubs;
@@ -11,6 +12,11 @@ namespace Prime31
 		static bool initialised;
 		static int balance;
 		static readonly HashSet<string> available = new HashSet<string>();
+		/// <summary>
+		/// Not in the plugin: set by the host (--offer-wall-coins), what the offers the player completes
+		/// while a placement is open are worth; credited to the ledger each time it closes.
+		/// </summary>
+		public static int stubOfferWallCoins;
 
 		public static void init(string appId, bool showDefaultAlert, Dictionary<string, object> connectFlags)
 		{
@@ -59,6 +65,13 @@ namespace Prime31
 			StubScheduler.AfterSeconds(StubScheduler.ShowSeconds, delegate
 			{
 				Debug.Log("[Tapjoy] placement closed " + placement);
+				if (stubOfferWallCoins > 0)
+				{
+					int amount = stubOfferWallCoins;
+					balance += amount;
+					Debug.Log("[Tapjoy] awarded " + amount + ", balance " + balance);
+					StubScheduler.AfterFrames(StubScheduler.Later, delegate { TapjoyManager.RaiseCurrencyEarned(amount); });
+				}
 				TapjoyManager.RaiseContentDidDisappear(placement);
 			});
 		}
@@ -93,17 +106,6 @@ namespace Prime31
 		public static void actionComplete(string action)
 		{
 			Debug.Log("[Tapjoy] actionComplete " + action);
-		}
-
-		/// <summary>
-		/// Not in the plugin: the host or a test awards currency, as finishing an offer would; the
-		/// earned event follows on a later frame.
-		/// </summary>
-		public static void stubAwardCurrency(int amount)
-		{
-			balance += amount;
-			Debug.Log("[Tapjoy] awarded " + amount + ", balance " + balance);
-			StubScheduler.AfterFrames(StubScheduler.Later, delegate { TapjoyManager.RaiseCurrencyEarned(amount); });
 		}
 
 		internal static void StubReset()
