@@ -17,9 +17,6 @@ namespace UnityEngine.Advertisements
 		public static bool isInitialized { get; private set; }
 		static bool isShowing;
 
-		/// <summary>Not in Unity Ads: the result the next shown videos report (a test may set Skipped or Failed).</summary>
-		public static ShowResult stubResult = ShowResult.Finished;
-
 		public static void Initialize(string gameId, bool testMode = false)
 		{
 			Debug.Log("[UnityAds] Initialize " + gameId + (testMode ? " (test mode)" : ""));
@@ -45,8 +42,8 @@ namespace UnityEngine.Advertisements
 			StubScheduler.AfterSeconds(StubScheduler.ShowSeconds, delegate
 			{
 				isShowing = false;
-				Debug.Log("[UnityAds] video " + stubResult);
-				if (callback != null) callback(stubResult);
+				Debug.Log("[UnityAds] video " + ShowResult.Finished);
+				if (callback != null) callback(ShowResult.Finished);
 			});
 		}
 
@@ -54,7 +51,6 @@ namespace UnityEngine.Advertisements
 		{
 			isInitialized = false;
 			isShowing = false;
-			stubResult = ShowResult.Finished;
 		}
 	}
 }

@@ -33,8 +33,8 @@ namespace Prime31
 		{
 			Show("interstitial", interstitials, location, delegate
 			{
-				ChartboostAndroidManager.RaiseDidDismissInterstitial(location);
-				ChartboostAndroidManager.RaiseDidCloseInterstitial(location);
+				ChartboostAndroidManager.RaiseDidFinishInterstitial(location, "dismiss");
+				ChartboostAndroidManager.RaiseDidFinishInterstitial(location, "close");
 			});
 		}
 
@@ -52,8 +52,8 @@ namespace Prime31
 		{
 			Show("more apps", moreApps, location, delegate
 			{
-				ChartboostAndroidManager.RaiseDidDismissMoreApps(location);
-				ChartboostAndroidManager.RaiseDidCloseMoreApps(location);
+				ChartboostAndroidManager.RaiseDidFinishMoreApps(location, "dismiss");
+				ChartboostAndroidManager.RaiseDidFinishMoreApps(location, "close");
 			});
 		}
 
