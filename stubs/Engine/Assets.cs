@@ -1,9 +1,9 @@
 // Stand-in for Unity's assets: Rect, Texture, Texture2D (decoded and encoded through StbImageSharp and
 // StbImageWriteSharp), Sprite, TextAsset and Resources, which reads the files under Engine.resourcesPath.
 // A Resources path names a file without its extension. Image files (.png, .jpg) load as Texture2D or Sprite,
-// .json files as ScriptableObject assets (public and [SerializeField] fields filled by name, nested objects
-// by their fields, e.g. a Color as {"r":1,"g":0,"b":0,"a":1}; a string for an Object field is loaded as a
-// Resources path), any other file as TextAsset. Loaded assets are kept until UnloadUnusedAssets.
+// .json files as assets of the ScriptableObject type asked for (public and [SerializeField] fields filled by
+// name, nested objects by their fields, e.g. a Color as {"r":1,"g":0,"b":0,"a":1}; a string for an Object field
+// is loaded as a Resources path), any other file as TextAsset. Loaded assets are kept until UnloadUnusedAssets.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,8 +29,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
-
 	public class Texture : Object
 	{
 		public virtual int width { get; set; }
@@ -42,15 +40,10 @@ namespace UnityEngine
 		// RGBA, 4 bytes a pixel, rows in the order the image file has them.
 		byte[] pixels;
 
-		public TextureFormat format { get; private set; }
-
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+		public Texture2D(int width, int height)
 		{
 			this.width = width;
 			this.height = height;
-			this.format = format;
 			pixels = new byte[width * height * 4];
 		}
 
@@ -70,7 +63,6 @@ namespace UnityEngine
 			width = img.Width;
 			height = img.Height;
 			pixels = img.Data;
-			format = img.SourceComp == StbImageSharp.ColorComponents.RedGreenBlue ? TextureFormat.RGB24 : TextureFormat.RGBA32;
 			return true;
 		}
 
@@ -100,30 +92,20 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
-		public float pixelsPerUnit { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return Create(texture, rect, pivot, 100f);
-		}
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+			return new Sprite { rect = rect };
 		}
 	}
 
 	public class TextAsset : Object
 	{
 		string _text;
-		byte[] _bytes;
 
 		internal TextAsset(byte[] bytes)
 		{
-			_bytes = bytes;
 			using (var r = new StreamReader(new MemoryStream(bytes), Encoding.UTF8, true))
 				_text = r.ReadToEnd();
 		}
@@ -184,26 +166,17 @@ namespace UnityEngine
 		static Object LoadFile(string file, Type type)
 		{
 			string kind;
-			Type soType = null;
 			bool json = Path.GetExtension(file).ToLowerInvariant() == ".json";
 			if (IsImage(file))
 				kind = typeof(Sprite).IsAssignableFrom(type) ? "sprite" : "texture";
 			else if (json && typeof(ScriptableObject).IsAssignableFrom(type))
 				kind = "asset";
-			else if (json && type == typeof(Object) && JsonTypeName(file) != null)
-				kind = "asset";
 			else
 				kind = "text";
 			if (kind == "asset")
 			{
-				soType = type;
-				if (type.IsAbstract || type == typeof(ScriptableObject) || type == typeof(Object))
-				{
-					string tn = JsonTypeName(file);
-					soType = tn == null ? null : FindType(tn);
-					if (soType == null || !typeof(ScriptableObject).IsAssignableFrom(soType)) return null;
-				}
-				kind = "asset:" + soType.FullName;
+				if (type.IsAbstract || type == typeof(ScriptableObject)) return null;
+				kind = "asset:" + type.FullName;
 			}
 			string key = file + "|" + kind;
 			Object cached;
@@ -229,9 +202,9 @@ namespace UnityEngine
 			}
 			else
 			{
-				var so = (ScriptableObject)Activator.CreateInstance(soType, true);
+				var so = (ScriptableObject)Activator.CreateInstance(type, true);
 				using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
-					Fill(so, soType, doc.RootElement);
+					Fill(so, type, doc.RootElement);
 				asset = so;
 				asset.name = assetName;
 				Call(so, "Awake");
@@ -240,36 +213,6 @@ namespace UnityEngine
 			asset.name = assetName;
 			loaded[key] = asset;
 			return asset;
-		}
-
-		static string JsonTypeName(string file)
-		{
-			try
-			{
-				using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
-				{
-					JsonElement t;
-					if (doc.RootElement.ValueKind != JsonValueKind.Object) return null;
-					if (doc.RootElement.TryGetProperty("$type", out t) || doc.RootElement.TryGetProperty("type", out t))
-						return t.ValueKind == JsonValueKind.String ? t.GetString() : null;
-				}
-			}
-			catch (JsonException) { }
-			return null;
-		}
-
-		static Type FindType(string name)
-		{
-			foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				var t = a.GetType(name);
-				if (t != null) return t;
-				Type[] types;
-				try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
-				foreach (var c in types)
-					if (c != null && c.Name == name) return c;
-			}
-			return null;
 		}
 
 		static void Call(object o, string method)

@@ -2,7 +2,8 @@
 // serializes them (for scripts: public or [SerializeField] fields of serializable kinds; for the engine's own
 // components: all their state); arrays, lists and [Serializable] classes are copied deeply, and references to
 // objects and components of the cloned tree point to their clones. UnityEvent listeners are copied, moved to the
-// clones where their target is in the tree. Other objects (assets) are copied member by member.
+// clones where their target is in the tree. The copy is a new root object with the original's local placement.
+// Other objects (assets) are copied member by member.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,8 +16,7 @@ namespace UnityEngine
 	{
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-		internal static Object Clone(Object original, Transform parent, bool worldPositionStays,
-			bool place = false, Vector3 position = default(Vector3), Quaternion rotation = default(Quaternion))
+		internal static Object Clone(Object original)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			var comp = original as Component;
@@ -31,22 +31,8 @@ namespace UnityEngine
 
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var pairs = new List<KeyValuePair<Component, Component>>();
-			var src = source.transform;
-			var root = CreateTree(src, null, map, pairs);
+			var root = CreateTree(source.transform, null, map, pairs);
 			root.m_name = source.m_name + "(Clone)";
-			var rt = root.transform;
-			if (parent == null || worldPositionStays)
-			{
-				rt.position = src.position;
-				rt.rotation = src.rotation;
-				rt.localScale = src.lossyScale;
-			}
-			if (parent != null) rt.SetParent(parent, worldPositionStays);
-			if (place)
-			{
-				rt.position = position;
-				rt.rotation = rotation;
-			}
 
 			Func<object, object> remap = o => { object m; return map.TryGetValue(o, out m) ? m : o; };
 			foreach (var p in pairs) CopyFields(p.Key, p.Value, remap);
@@ -60,8 +46,6 @@ namespace UnityEngine
 			var s = src.gameObject;
 			var go = new GameObject(s.m_name, true);
 			go.m_active = s.m_active;
-			go.tag = s.tag;
-			go.layer = s.layer;
 			map[s] = go;
 			map[src] = go.transform;
 			go.transform.CopyLocal(src);

@@ -10,15 +10,11 @@ namespace UnityEngine
 	{
 		readonly string name;
 
-		internal AnimatorStateInfo(string name, float length, float normalizedTime)
+		internal AnimatorStateInfo(string name)
 		{
 			this.name = name;
-			this.length = length;
-			this.normalizedTime = normalizedTime;
 		}
 
-		public float length { get; private set; }
-		public float normalizedTime { get; private set; }
 		public bool IsName(string name) { return this.name == name || "Base Layer." + this.name == name; }
 	}
 
@@ -65,8 +61,7 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			float len = current == "" ? 0f : Length(current);
-			return new AnimatorStateInfo(current, len, len > 0f ? elapsed / len : 0f);
+			return new AnimatorStateInfo(current);
 		}
 
 		float Length(string name)
@@ -107,18 +102,12 @@ namespace UnityEngine
 	public sealed class AudioClip : Object
 	{
 		public float length { get; private set; }
-		public int samples { get; private set; }
-		public int channels { get; private set; }
-		public int frequency { get; private set; }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
 			return new AudioClip
 			{
 				name = name,
-				samples = lengthSamples,
-				channels = channels,
-				frequency = frequency,
 				length = frequency > 0 ? (float)lengthSamples / frequency : 0f
 			};
 		}
@@ -127,7 +116,7 @@ namespace UnityEngine
 	/// Silent: isPlaying is true while the clip's length of game time has not passed (always, with loop).
 	public class AudioSource : Behaviour
 	{
-		double startedAt, pausedAt;
+		double startedAt;
 		bool playing, paused;
 
 		public AudioClip clip { get; set; }
@@ -168,7 +157,6 @@ namespace UnityEngine
 		{
 			if (!playing || paused) return;
 			paused = true;
-			pausedAt = Time.timeD;
 		}
 
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }

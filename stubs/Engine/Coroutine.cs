@@ -1,7 +1,6 @@
 // Stand-in for Unity's coroutines and yield instructions: Coroutine, YieldInstruction, WaitForSeconds (game
-// time), WaitForEndOfFrame, CustomYieldInstruction (waits while keepWaiting) and AsyncOperation (waits until
-// isDone). A yielded IEnumerator runs as a nested coroutine of the same behaviour. Engine.Step resumes
-// coroutines after Update (end-of-frame ones after OnGUI).
+// time), CustomYieldInstruction (waits while keepWaiting) and AsyncOperation (waits until isDone). A yielded
+// IEnumerator runs as a nested coroutine of the same behaviour. Engine.Step resumes coroutines after Update.
 using System;
 using System.Collections;
 
@@ -14,8 +13,6 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -36,11 +33,10 @@ namespace UnityEngine
 		internal readonly MonoBehaviour owner;
 		internal readonly IEnumerator routine;
 		internal bool done;
-		// What the routine waits for: a frame (resumeFrame), a game time (resumeAt), the end of the frame,
-		// an AsyncOperation, or a nested coroutine (child, which resumes this one when it ends).
+		// What the routine waits for: a frame (resumeFrame), a game time (resumeAt), an AsyncOperation,
+		// or a nested coroutine (child, which resumes this one when it ends).
 		internal int resumeFrame;
 		internal double resumeAt;
-		internal bool endOfFrame;
 		internal AsyncOperation operation;
 		internal Coroutine child, waiter;
 
@@ -94,7 +90,6 @@ namespace UnityEngine
 		{
 			resumeFrame = Time.frameCount + 1;
 			resumeAt = 0;
-			endOfFrame = false;
 			operation = null;
 			var c = y as Coroutine;
 			var e = y as IEnumerator;
@@ -108,7 +103,6 @@ namespace UnityEngine
 			}
 			var ws = y as WaitForSeconds;
 			if (ws != null) resumeAt = Time.timeD + ws.seconds;
-			else if (y is WaitForEndOfFrame) { endOfFrame = true; resumeFrame = Time.frameCount; }
 			else if (y is AsyncOperation)
 			{
 				operation = (AsyncOperation)y;
@@ -117,7 +111,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal bool Ready(bool endOfFramePass)
+		internal bool Ready()
 		{
 			if (child != null)
 			{
@@ -125,7 +119,7 @@ namespace UnityEngine
 				child = null;
 				return true;
 			}
-			if (endOfFrame != endOfFramePass || Time.frameCount < resumeFrame) return false;
+			if (Time.frameCount < resumeFrame) return false;
 			if (operation != null && !operation.isDone) return false;
 			return Time.timeD + 1e-6 >= resumeAt;
 		}

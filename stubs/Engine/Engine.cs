@@ -33,8 +33,6 @@ namespace UnityEngine
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "engine-persistent");
 		public static string resourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 		public static bool quitRequested;
-		/// The last scene built by LoadScene.
-		public static string loadedScene = "";
 
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
@@ -69,7 +67,6 @@ namespace UnityEngine
 			Time.ResetClock();
 			Random.InitState(0);
 			quitRequested = false;
-			loadedScene = "";
 		}
 
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
@@ -96,7 +93,6 @@ namespace UnityEngine
 				buildAwake = saved;
 				building = outer;
 			}
-			loadedScene = name;
 			if (building) { buildAwake.AddRange(built); return; }
 			var set = new HashSet<Behaviour>(built);
 			foreach (var go in allObjects.ToArray())
@@ -130,7 +126,7 @@ namespace UnityEngine
 			RunStarts();
 			foreach (var b in Behaviours())
 				if (b.started && b.isActiveAndEnabled) Send(b, "Update");
-			RunCoroutines(false);
+			RunCoroutines();
 			foreach (var b in Behaviours())
 			{
 				var a = b as Animator;
@@ -143,7 +139,6 @@ namespace UnityEngine
 			foreach (var b in Behaviours())
 				if (b.awoken && b.isActiveAndEnabled) Send(b, "OnGUI");
 			pendingGuiClick = null;
-			RunCoroutines(true);
 			foreach (var d in destroyQueue.ToArray())
 			{
 				if (d.Value > Time.timeD + 1e-6) continue;
@@ -363,13 +358,13 @@ namespace UnityEngine
 				if (co.owner == (object)owner) co.Stop();
 		}
 
-		static void RunCoroutines(bool endOfFrame)
+		static void RunCoroutines()
 		{
 			foreach (var co in coroutines.ToArray())
 			{
 				if (co.done) continue;
 				if (co.owner.destroyed || !co.owner.m_gameObject.activeInHierarchy) { co.Stop(); continue; }
-				if (co.Ready(endOfFrame)) co.Run();
+				if (co.Ready()) co.Run();
 			}
 		}
 

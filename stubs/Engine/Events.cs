@@ -16,14 +16,6 @@ namespace UnityEngine.Events
 
 		protected void Add(Delegate d) { if (d != null) calls.Add(d); }
 
-		protected void Remove(Delegate d)
-		{
-			int i = calls.LastIndexOf(d);
-			if (i >= 0) calls.RemoveAt(i);
-		}
-
-		public void RemoveAllListeners() { calls.Clear(); }
-
 		protected Delegate[] Calls() { return calls.ToArray(); }
 
 		/// A copy for Instantiate, with listeners on objects of the cloned tree moved to their clones.
@@ -44,7 +36,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { Add(call); }
-		public void RemoveListener(UnityAction call) { Remove(call); }
 		public void Invoke() { foreach (UnityAction c in Calls()) c(); }
 	}
 

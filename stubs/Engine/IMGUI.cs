@@ -1,42 +1,22 @@
-// Stand-in for Unity's immediate-mode GUI (GUI, GUILayout, GUILayoutOption, GUISkin).
+// Stand-in for Unity's immediate-mode GUI (GUI, GUILayout, GUILayoutOption).
 // Nothing is drawn or laid out: each call adds what it shows to Engine.guiItems (kind, text, GUI.enabled),
 // and a Button whose label the host named with Engine.ClickGUI returns true once, if GUI.enabled.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class GUISkin : Object
-	{
-	}
-
 	public sealed class GUILayoutOption
 	{
-		internal readonly string type;
-		internal readonly object value;
-
-		internal GUILayoutOption(string type, object value)
-		{
-			this.type = type;
-			this.value = value;
-		}
+		internal GUILayoutOption() { }
 	}
 
 	public static class GUI
 	{
 		public static bool enabled = true;
-		public static bool changed;
-		public static Color color = new Color(1f, 1f, 1f, 1f);
-		public static Color backgroundColor = new Color(1f, 1f, 1f, 1f);
-		public static Color contentColor = new Color(1f, 1f, 1f, 1f);
-		static readonly GUISkin defaultSkin = new GUISkin();
-		public static GUISkin skin = defaultSkin;
 
 		internal static void ResetState()
 		{
 			enabled = true;
-			changed = false;
-			color = backgroundColor = contentColor = new Color(1f, 1f, 1f, 1f);
-			skin = defaultSkin;
 		}
 
 		internal static void Record(string kind, string text)
@@ -50,7 +30,6 @@ namespace UnityEngine
 			Record(kind, text);
 			if (!enabled || text == null || Engine.pendingGuiClick != text) return false;
 			Engine.pendingGuiClick = null;
-			changed = true;
 			return true;
 		}
 
@@ -66,7 +45,7 @@ namespace UnityEngine
 		public static void BeginHorizontal(params GUILayoutOption[] options) { }
 		public static void EndHorizontal() { }
 
-		public static GUILayoutOption Width(float width) { return new GUILayoutOption("width", width); }
-		public static GUILayoutOption Height(float height) { return new GUILayoutOption("height", height); }
+		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
+		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
 	}
 }

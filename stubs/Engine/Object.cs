@@ -89,7 +89,7 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, false); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original); }
 
 		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
@@ -120,8 +120,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_transform; } }
-		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
 		public bool activeSelf { get { return m_active; } }
 
 		public bool activeInHierarchy
@@ -165,11 +163,6 @@ namespace UnityEngine
 			}
 			if (typeof(Transform).IsAssignableFrom(componentType))
 				return componentType.IsInstanceOfType(m_transform) ? m_transform : null;
-			foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-			{
-				foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (req != null && GetComponent(req) == null) AddComponent(req);
-			}
 			var c = Construct(componentType);
 			components.Add(c);
 			Engine.ComponentAdded(c);

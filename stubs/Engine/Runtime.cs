@@ -49,7 +49,6 @@ namespace UnityEngine
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
 		public static event LogCallback logMessageReceived;
-		public static event LogCallback logMessageReceivedThreaded;
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static int targetFrameRate { get; set; } = -1;
@@ -77,8 +76,6 @@ namespace UnityEngine
 			try
 			{
 				var h = logMessageReceived;
-				if (h != null) h(condition, stackTrace, type);
-				h = logMessageReceivedThreaded;
 				if (h != null) h(condition, stackTrace, type);
 			}
 			catch (Exception) { }
@@ -112,8 +109,6 @@ namespace UnityEngine
 		public static void LogError(object message) { Write(LogType.Error, message, ""); }
 		public static void LogError(object message, Object context) { Write(LogType.Error, message, ""); }
 		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args), ""); }
-		public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args), ""); }
-		public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args), ""); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().FullName + ": " + exception.Message, ScriptFrames(exception.StackTrace)); }
 
 		// The stack trace without the frames of the reflection call that ran the script.

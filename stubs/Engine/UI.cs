@@ -92,17 +92,15 @@ namespace UnityEngine.UI
 
 		float _value;
 
-		public float minValue { get; set; } = 0f;
-		public float maxValue { get; set; } = 1f;
 		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
 
-		/// Clamped to minValue..maxValue; a change raises onValueChanged.
+		/// Clamped to 0..1; a change raises onValueChanged.
 		public virtual float value
 		{
 			get { return _value; }
 			set
 			{
-				float v = Mathf.Clamp(value, minValue, maxValue);
+				float v = Mathf.Clamp01(value);
 				if (v == _value) return;
 				_value = v;
 				onValueChanged.Invoke(v);

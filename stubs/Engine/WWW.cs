@@ -20,11 +20,8 @@ namespace UnityEngine
 		byte[] _bytes;
 		string _error;
 
-		public string url { get; private set; }
-
 		public WWW(string url)
 		{
-			this.url = url;
 			task = Fetch(Redirect(url));
 		}
 
