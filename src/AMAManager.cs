@@ -63,7 +63,7 @@ public class AMAManager : MonoBehaviour
 
 	private void Start ()
 	{
-		// As with Tapjoy, the android settings are used on every platform.
+		// The android settings are used on every platform.
 		AMAManager.Settings settings = this.android;
 
 		// We don't need the editor component after this point.

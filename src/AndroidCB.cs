@@ -68,16 +68,12 @@ public class AndroidCB : CommonCB
 		{
 			switch (s)
 			{
-			// Only "close" ends the page; dismiss and click leave the handler subscribed.
+			// Each of these ends the page; the handler then removes itself, so the page ends once.
 			case "dismiss":
-				break;
-				
 			case "close":
+			case "click":
 				done();
 				SHOW_MORE_APPS_END();
-				break;
-				
-			case "click":
 				break;
 			default:
 				break;

@@ -62,6 +62,8 @@ public class CBManager : MonoBehaviour
 			#if UNITY_EDITOR
 			_system = gameObject.AddComponent<EditorCB>();
 			#elif UNITY_IOS
+			// There is no iOS Chartboost system, so iOS runs as a disabled platform would.
+			_system = gameObject.AddComponent<DummyCB>();
 			#elif UNITY_ANDROID
 			_system = gameObject.AddComponent<AndroidCB>();
 			#endif

@@ -14,8 +14,7 @@ public class FacebookNugget : MonoBehaviour {
 	public string completedIssuePictureName = "1.png";
 
 	/// <summary>
-	/// Subscribes in Start and never unsubscribes, so the handlers stay attached after this object
-	/// is destroyed.
+	/// Subscribes in Start and unsubscribes in OnDestroy.
 	/// </summary>
 	void Start()
 	{
@@ -23,6 +22,12 @@ public class FacebookNugget : MonoBehaviour {
 
 		FacebookManager.shareDialogFailedEvent += OnShareDialogFailed;
 		FacebookManager.shareDialogSucceededEvent += OnShareDialogSucceeded;
+	}
+
+	void OnDestroy()
+	{
+		FacebookManager.shareDialogFailedEvent -= OnShareDialogFailed;
+		FacebookManager.shareDialogSucceededEvent -= OnShareDialogSucceeded;
 	}
 
 	public void Post(string messagetopost) 

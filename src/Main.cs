@@ -1297,7 +1297,7 @@ public class Main : MonoBehaviour
 			int EndTime = (PlayerProgress.SaleEndDate + 1) * startTimeIntoDay;
 
 			DateTime dt = DateTime.Now;
-			int timeNow = (10000 * dt.Year + 100 * dt.Month + dt.Day) * startTimeIntoDay +
+			int timeNow = (int)(dt.Ticks / TimeSpan.TicksPerDay) * startTimeIntoDay +
 				dt.TimeOfDay.Hours * 60 * 60 + 
 					dt.TimeOfDay.Minutes * 60 +
 					dt.TimeOfDay.Seconds;

@@ -520,6 +520,8 @@ public class PlayerProgress
                     PlayerPrefs.SetInt(profP1player + Aprefix, currentQuestionSlotUsedByButton[i,j]);
                 }
             }
+            // Every letter and slot is written, so the change log starts again.
+            letterAndSlotIndex = 0;
         }
         // A full question-state save already covers the selected issue, so the single-issue path
         // runs only when the full one did not.
@@ -1368,12 +1370,22 @@ public class PlayerProgress
         timestamp = GetTimeStamp();
 
         int actualtime = timestamp;
+        // A due time more than one interval in the future (the timestamp falls back when the year
+        // changes) grants nothing: it is pulled back to one interval from now.
+        if (TimeToNextCoin - actualtime > cointime)
+        {
+            TimeToNextCoin = actualtime + cointime;
+            savemaintimes = true;
+        }
+        if (TimeToNextStar - actualtime > startime)
+        {
+            TimeToNextStar = actualtime + startime;
+            savemaintimes = true;
+        }
         while (!finished)
         {
             finished = true;
-            // A due time more than one interval in the future also triggers a grant, so a stored
-            // time that is out of range is pulled back step by step.
-            if (actualtime >= TimeToNextCoin || (TimeToNextCoin - actualtime > cointime))
+            if (actualtime >= TimeToNextCoin)
             {
                 if (numCoins < 25)
                 {
@@ -1389,7 +1401,7 @@ public class PlayerProgress
         while(!finished)
         {
            	finished = true;
-            if (actualtime >= TimeToNextStar || (TimeToNextStar - actualtime > startime))
+            if (actualtime >= TimeToNextStar)
             {
                	if(numStars<PlayerProgress.MAXISSUES)
                	{              	
@@ -1473,7 +1485,10 @@ public class PlayerProgress
 		int datenum = 10000*t.Year+100*t.Month+t.Day;
 		int datestart=Supersonic.ConfigHandler.GetInt("SaleStartDate");
 		int dateend=Supersonic.ConfigHandler.GetInt("SaleEndDate");
-        SaleEndDate = dateend;
+        // SaleEndDate is kept as a day count, so the time left is right across month and year ends.
+        System.DateTime end;
+        SaleEndDate = System.DateTime.TryParseExact(dateend.ToString(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture,
+            System.Globalization.DateTimeStyles.None, out end) ? (int)(end.Ticks / System.TimeSpan.TicksPerDay) : 0;
 		// Both the start and end dates count as inside the sale.
 		if(datenum<datestart || datenum>dateend)
 		{

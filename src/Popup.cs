@@ -225,7 +225,7 @@ public class Popup : MonoBehaviour
 					timeDiff = PlayerProgress.SpecialOfferTimeStamp - PlayerProgress.GetTimeStamp ();	//ideally would call a time server but this will do
 				} else {
 					System.DateTime date = System.DateTime.Now;
-					int currentTimeStamp = ((10000 * date.Year) + (100 * date.Month) + date.Day) * 86400;
+					int currentTimeStamp = (int)(date.Ticks / System.TimeSpan.TicksPerDay) * 86400;
 					currentTimeStamp += date.TimeOfDay.Hours * 60 * 60;
 					currentTimeStamp += date.TimeOfDay.Minutes * 60;
 					currentTimeStamp += date.TimeOfDay.Seconds;		
@@ -720,7 +720,7 @@ public class Popup : MonoBehaviour
 			timeDiff = PlayerProgress.SpecialOfferTimeStamp - PlayerProgress.GetTimeStamp ();	//ideally would call a time server but this will do
 		} else {
 			System.DateTime date = System.DateTime.Now;
-			int currentTimeStamp = ((10000 * date.Year) + (100 * date.Month) + date.Day) * 86400;
+			int currentTimeStamp = (int)(date.Ticks / System.TimeSpan.TicksPerDay) * 86400;
 			currentTimeStamp += date.TimeOfDay.Hours * 60 * 60;
 			currentTimeStamp += date.TimeOfDay.Minutes * 60;
 			currentTimeStamp += date.TimeOfDay.Seconds;		
@@ -1846,7 +1846,7 @@ public class Popup : MonoBehaviour
 		} else {
 			hoursTxt = "" + hours;
 		}
-		if ((minutes < 10) && (minutes > 0) && (hours > 0)) {
+		if ((minutes < 10) && (minutes >= 0) && (hours > 0)) {
 			minutesTxt = "0" + minutes;
 		} else {
 			minutesTxt = "" + minutes;

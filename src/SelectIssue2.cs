@@ -100,9 +100,10 @@ public class SelectIssue2 : MonoBehaviour {
 		if (moveStatus == 2) {
 			Vector3 temppos;
 			temppos = Cover5Obj.transform.localPosition;
-			// If the cover passes back over its start y, the swipe has reversed. Setup is redone
-			// for the other direction (moveStatus 3).
+			// If the cover passes back over its start y, the swipe has reversed. The covers are
+			// reloaded and setup is redone for the other direction (moveStatus 3).
 			if (temppos.y > startY[0]) {
+				setIssueCovers();
 				setStartPosUpSwipe(0.0f);
 				moveStatus = 3;
 				return false;
@@ -140,6 +141,7 @@ public class SelectIssue2 : MonoBehaviour {
 			Vector3 temppos;
 			temppos = Cover5Obj.transform.localPosition;
 			if (temppos.y < startY[0]) {
+				setIssueCovers();
 				setStartPosDownSwipe(0.0f);
 				moveStatus = 2;
 				return false;

@@ -76,9 +76,13 @@ public class TJManager : MonoBehaviour
 
 	private IEnumerator Start ()
 	{
-		// The android settings are always used, even in the editor and on iOS; the editor and iOS
-		// fields are not read here.
+		#if UNITY_EDITOR
+		TJManager.Config config = this.editor;
+		#elif UNITY_IOS
+		TJManager.Config config = this.iOS;
+		#else
 		TJManager.Config config = this.android;
+		#endif
 
 		// We don't need the editor component after this point.
 		Destroy (this.GetComponent<EditorTJ> ());
@@ -92,7 +96,11 @@ public class TJManager : MonoBehaviour
 		}
 		else
 		{
+			#if UNITY_IOS
+			_system = gameObject.AddComponent<iOSTJ> ();
+			#else
 			_system = gameObject.AddComponent<AndroidTJ> ();
+			#endif
 			// Init is not called here, so the game must call system.Init() after Start for the
 			// service to initialise.
 			_system.config = config;

@@ -208,8 +208,8 @@ public class AdsTests : IDisposable
 	[InlineData(true)]
 	public void DailyReward_SchedulesTheReminders_AndTheSaleEndNotice_KeepingTheLastOne(bool sale)
 	{
-		int tomorrow = int.Parse(DateTime.Now.ToString("yyyyMMdd")) + 1;
-		Start(false, false, ("SaleOn", sale ? 1 : 0), ("SaleEndDate", tomorrow));
+		// The sale ends in 40 days, past the end of this month.
+		Start(false, false, ("SaleOn", sale ? 1 : 0), ("SaleEndDate", int.Parse(DateTime.Now.AddDays(40).ToString("yyyyMMdd"))));
 		PlayerProgress.SetLastPlayDate(Today - 1);
 		string o = Go("wait 1");
 		Assert.Equal(Popup.popuplist.POPUP_DAILYREWARD, Popup.comp.getCurrentPopupID());
@@ -221,7 +221,7 @@ public class AdsTests : IDisposable
 		ev = ev.Skip(ev.FindIndex(e => e[0] == 's')).ToList();
 		var ids = ev.Where(e => e[0] == 's').Select(e => e.Substring(1)).ToList();
 		Assert.Equal(ids.SelectMany((id, i) => i == 0 ? new[] { "s" + id } : new[] { "c" + ids[i - 1], "s" + id }), ev);
-		if (sale) Assert.InRange(scheduled[3], 86400 - 3600, 2 * 86400 - 3600);
+		if (sale) Assert.InRange(scheduled[3], 40 * 86400 - 3600, 41 * 86400 - 3600);
 		var kept = Assert.Single(Prime31.EtceteraAndroid.stubScheduled);
 		Assert.Equal(Supersonic.TextHandler.GetString(sale ? "localnotificationrunoutMess" : "localnotificationnaglongtimeMess"), kept.subtitle);
 	}

@@ -247,20 +247,34 @@ public class MenuTests : IDisposable
 		if (starsAfter < 50) Assert.InRange(Secs(Text("plus1StarTimeObject")), 535, 550);
 	}
 
+	[Fact]
+	public void Refill_ADueTimeMoreThanAnIntervalAhead_IsPulledBack_NotPaid()
+	{
+		// As after the timestamp falls back at new year: both due times lie far ahead.
+		Go("numCoins=10;numStars=5;TimeToNextCoin=" + (Now + 100000) + ";TimeToNextStar=" + (Now + 100000),
+			"TimeToNextCoin=300;TimeToNextStar=600");
+		Run("wait 1");
+		Assert.Equal(10, PlayerProgress.GetNumCoins());
+		Assert.Equal(5, PlayerProgress.GetNumStars());
+		Assert.InRange(Secs(Text("plus1CoinTimeObject")), 290, 300);
+		Assert.InRange(Secs(Text("plus1StarTimeObject")), 590, 600);
+	}
+
 	// == Sales and offers ========================================================
 
 	[Fact]
 	public void Sale_StoresTopBarAndRepeatingPopup()
 	{
-		Go(config: "SaleOn=1;SaleStartDate=" + Ymd(-1) + ";SaleEndDate=" + Ymd(1) + ";CoinsExtra=40;StarsExtra=60;"
+		// The sale ends in 40 days, past the end of this month: the time left counts days, not date digits.
+		Go(config: "SaleOn=1;SaleStartDate=" + Ymd(-1) + ";SaleEndDate=" + Ymd(40) + ";CoinsExtra=40;StarsExtra=60;"
 			+ "IssuesCompleteBeforePromotingSale=0;timeBetweenSalePopUps=15");
 		Assert.Equal(PL.POPUP_PROMOTE_A_SALE, Top);
 		Assert.Equal("SALE!", Text("SaleSunburstTopMenuText"));
-		Assert.StartsWith("Sale ends in:\n1 day, ", Text("SaleText3Object"));
+		Assert.StartsWith("Sale ends in:\n40 days, ", Text("SaleText3Object"));
 		Run("tap SaleButton");
 		Assert.Equal(PL.POPUP_STORE, Top);
 		Assert.Equal("60% EXTRA FREE", Text("SalesTextBar"));
-		Assert.Contains("1 day,", Text("SalesClockBar"));
+		Assert.Contains("40 days,", Text("SalesClockBar"));
 		Run("tap MenuItemObject 1");
 		Assert.Equal(PL.POPUP_COINSTORE, Top);
 		Assert.Equal("SALE!\n", Text("Sunburst2"));

@@ -29,8 +29,8 @@ namespace Toolbox
 		static Coroutines ()
 		{
 			GameObject go = new GameObject ("[Toolbox.Coroutines.Surrogate]");
-			// The surrogate object is never marked DontDestroyOnLoad here, so loading a scene can
-			// destroy it and leave surrogate null.
+			// The surrogate outlives scene loads, so shared coroutines keep running.
+			UnityEngine.Object.DontDestroyOnLoad (go);
 			_surrogate = go.AddComponent<Surrogate> ();
 		}
 

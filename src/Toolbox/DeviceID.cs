@@ -21,9 +21,11 @@ namespace Toolbox
 			_id = null;
 			MacAddresses = new List<object>();
 			
-			// The Android JNI lookup runs on first use of the class, so using it outside an
-			// Android player will throw from the static constructor.
+			// The Android JNI lookup runs on first use of the class, and only in an Android player;
+			// elsewhere the ID stays null.
+			#if UNITY_ANDROID && !UNITY_EDITOR
 			FindID ();
+			#endif
 		}
 		
 		public static string GetID()
@@ -73,6 +75,7 @@ namespace Toolbox
                 {
                    SHA1 sha = new SHA1CryptoServiceProvider();
                    byte[] hashBytes = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(mac.ToUpper()));
+                   sha.Dispose();
                    string hashString = string.Empty;
                    for (int j = 0; j < hashBytes.Length; j++)
                    {

@@ -83,7 +83,8 @@ namespace Toolbox
 					action (success, _www, context);
 				}
 				
-				// Done with this WWW. Set it to null so it can be garbage collected.
+				// Done with this WWW. Dispose of it and set it to null so it can be garbage collected.
+				_www.Dispose ();
 				_www = null;
 			}
 			// If we get here, the WWW was disposed for a timeout...so we need to report a generic failure.
@@ -109,9 +110,10 @@ namespace Toolbox
 			// Don't start a new download if there's an existing one already underway.
 			if (_www == null)
 			{
-				// This is a throwaway host for the coroutine; it is destroyed when the download
-				// ends.
+				// This is a throwaway host for the coroutine; it outlives scene loads and is
+				// destroyed when the download ends.
 				GameObject go = new GameObject ("[Toolbox.Download.Proxy]");
+				Object.DontDestroyOnLoad (go);
 				MonoBehaviour mb = go.AddComponent <Proxy> ();
 				mb.StartCoroutine (DownloadCoroutine (url, timeOut, context, action, go));
 			}
