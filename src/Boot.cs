@@ -57,10 +57,8 @@ public class Boot : MonoBehaviour
 		}
 		else
 		{
-			bool isLive = false;
-			string bundleId = AndroidUtils.bundleid;
 			// Any bundle id containing this prefix is treated as live data.
-			isLive = bundleId.Contains( "com.valterix" );
+			bool isLive = AndroidUtils.bundleid.Contains( "com.valterix" );
 			DataDownload.instance.BeginDownload( isLive );
 		
 			// Wait until either unity failed or api failed

@@ -232,9 +232,9 @@ public class Main : MonoBehaviour
 		}
 		else
 		{
-			if(referenceCamera.aspect < 0.666667f)
+			if(referenceCamera.aspect < screenSizeAt4)
 			{
-				referenceCamera.aspect = 0.666667f;
+				referenceCamera.aspect = screenSizeAt4;
 			}
 			realorthographicSize = referenceCamera.orthographicSize;
 		}
@@ -691,8 +691,6 @@ public class Main : MonoBehaviour
 
 	public string getTimeStringSmall(int minutes, int seconds)
 	{
-		string returnString = null;
-		
 		string part1 = "" + minutes;
 		string part2;
 		if(seconds < 10)
@@ -703,9 +701,7 @@ public class Main : MonoBehaviour
 		{
 			part2 = "" + seconds;
 		}
-		returnString = part1 + ":" + part2;
-
-		return returnString;
+		return part1 + ":" + part2;
 	}
 
 	void Update()
@@ -996,8 +992,8 @@ public class Main : MonoBehaviour
 				todaysrewardnum = 0;
 
 				// This sets the number of iterations on the dailyrewards
-				int htr = PlayerProgress.GetNumRewardIterations() + 1;
-				PlayerProgress.SetNumRewardIterations(htr);
+				int numRewardIterations = PlayerProgress.GetNumRewardIterations() + 1;
+				PlayerProgress.SetNumRewardIterations(numRewardIterations);
 			}
 
 			PlayerProgress.SetTodaysDayNum(todaysrewardnum);
@@ -1042,7 +1038,7 @@ public class Main : MonoBehaviour
 		eventParams.Add("AorB", "" + PlayerProgress.GetAorB());
 		eventParams.Add("ABTestNumber", "" + PlayerProgress.ABTestNumber);
 
-		bool daryreward = areweDoingStarDailyReward();
+		bool starDailyReward = areweDoingStarDailyReward();
 		int numrewarditerations = PlayerProgress.GetNumRewardIterations();
 
 		switch(fEvent)
@@ -1058,7 +1054,7 @@ public class Main : MonoBehaviour
 			FAAManager.system.LogEvent("FE_ISSUE_COMPLETED", eventParams, false);
 			break;
 		case flurryEvent.FE_DAILY_REWARD1:
-			if(daryreward)
+			if(starDailyReward)
 			{
 				eventParams.Add("Star reward", "" + Supersonic.ConfigHandler.GetInt("day1rewards"));
 				eventParams.Add("Total stars", "" + PlayerProgress.GetNumStars());
@@ -1068,11 +1064,11 @@ public class Main : MonoBehaviour
 				eventParams.Add("Coin reward", "" + Supersonic.ConfigHandler.GetInt("day1rewards"));
 				eventParams.Add("Total coins", "" + PlayerProgress.GetNumCoins());
 			}
-			string rewardNumber = "FE_DAILY_REWARD" + ((numrewarditerations * 5)+1);
-			FAAManager.system.LogEvent(rewardNumber, eventParams, false);
+			string eventName = "FE_DAILY_REWARD" + ((numrewarditerations * 5)+1);
+			FAAManager.system.LogEvent(eventName, eventParams, false);
 			break;
 		case flurryEvent.FE_DAILY_REWARD2:
-			if(daryreward)
+			if(starDailyReward)
 			{
 				eventParams.Add("Star reward", "" + Supersonic.ConfigHandler.GetInt("day2rewards"));
 				eventParams.Add("Total stars", "" + PlayerProgress.GetNumStars());
@@ -1082,11 +1078,11 @@ public class Main : MonoBehaviour
 				eventParams.Add("Coin reward", "" + Supersonic.ConfigHandler.GetInt("day2rewards"));
 				eventParams.Add("Total coins", "" + PlayerProgress.GetNumCoins());
 			}
-			rewardNumber = "FE_DAILY_REWARD" + ((numrewarditerations * 5)+2);
-			FAAManager.system.LogEvent(rewardNumber, eventParams, false);
+			eventName = "FE_DAILY_REWARD" + ((numrewarditerations * 5)+2);
+			FAAManager.system.LogEvent(eventName, eventParams, false);
 			break;
 		case flurryEvent.FE_DAILY_REWARD3:
-			if(daryreward)
+			if(starDailyReward)
 			{
 				eventParams.Add("Star reward", "" + Supersonic.ConfigHandler.GetInt("day3rewards"));
 				eventParams.Add("Total stars", "" + PlayerProgress.GetNumStars());
@@ -1096,11 +1092,11 @@ public class Main : MonoBehaviour
 				eventParams.Add("Coin reward", "" + Supersonic.ConfigHandler.GetInt("day3rewards"));
 				eventParams.Add("Total coins", "" + PlayerProgress.GetNumCoins());
 			}
-			rewardNumber = "FE_DAILY_REWARD" + ((numrewarditerations * 5)+3);
-			FAAManager.system.LogEvent(rewardNumber, eventParams, false);
+			eventName = "FE_DAILY_REWARD" + ((numrewarditerations * 5)+3);
+			FAAManager.system.LogEvent(eventName, eventParams, false);
 			break;
 		case flurryEvent.FE_DAILY_REWARD4:
-			if(daryreward)
+			if(starDailyReward)
 			{
 				eventParams.Add("Star reward", "" + Supersonic.ConfigHandler.GetInt("day4rewards"));
 				eventParams.Add("Total stars", "" + PlayerProgress.GetNumStars());
@@ -1110,11 +1106,11 @@ public class Main : MonoBehaviour
 				eventParams.Add("Coin reward", "" + Supersonic.ConfigHandler.GetInt("day4rewards"));
 				eventParams.Add("Total coins", "" + PlayerProgress.GetNumCoins());
 			}
-			rewardNumber = "FE_DAILY_REWARD" + ((numrewarditerations * 5)+4);
-			FAAManager.system.LogEvent(rewardNumber, eventParams, false);
+			eventName = "FE_DAILY_REWARD" + ((numrewarditerations * 5)+4);
+			FAAManager.system.LogEvent(eventName, eventParams, false);
 			break;
 		case flurryEvent.FE_DAILY_REWARD5:
-			if(daryreward)
+			if(starDailyReward)
 			{
 				eventParams.Add("Star reward", "" + Supersonic.ConfigHandler.GetInt("day5rewards"));
 				eventParams.Add("Total stars", "" + PlayerProgress.GetNumStars());
@@ -1124,8 +1120,8 @@ public class Main : MonoBehaviour
 				eventParams.Add("Coin reward", "" + Supersonic.ConfigHandler.GetInt("day5rewards"));
 				eventParams.Add("Total coins", "" + PlayerProgress.GetNumCoins());
 			}
-			rewardNumber = "FE_DAILY_REWARD" + ((numrewarditerations * 5)+5);
-			FAAManager.system.LogEvent(rewardNumber, eventParams, false);
+			eventName = "FE_DAILY_REWARD" + ((numrewarditerations * 5)+5);
+			FAAManager.system.LogEvent(eventName, eventParams, false);
 			break;
 		case flurryEvent.FE_FACEBOOK_LIKE:
 			eventParams.Add("Total Coins", "" + PlayerProgress.GetNumCoins());
@@ -1215,16 +1211,13 @@ public class Main : MonoBehaviour
 	public int getStarTime()
 	{
 		int timeStamp = PlayerProgress.GetTimeStampVar();
-		int starTimeVal = PlayerProgress.GetNextStarTime() - timeStamp;
-		return(starTimeVal);
+		return(PlayerProgress.GetNextStarTime() - timeStamp);
 	}
 
 	public int	getCoinTime()
 	{
 		int timeStamp = PlayerProgress.GetTimeStampVar();
-		int coinTimeVal = PlayerProgress.GetNextCoinTime() - timeStamp;
-
-		return(coinTimeVal);
+		return(PlayerProgress.GetNextCoinTime() - timeStamp);
 	}
 
 	public int getHoursToNextNugget()
@@ -1244,8 +1237,7 @@ public class Main : MonoBehaviour
 	{
 		int	totseconds = getStarTime();
 		int preminutes = totseconds%3600;
-		int prehours = preminutes%60;
-		return(prehours);
+		return(preminutes%60);
 	}
 
 	public int getHoursToNextCoin()
@@ -1265,8 +1257,7 @@ public class Main : MonoBehaviour
 	{
 		int	totseconds = getCoinTime();
 		int preminutes = totseconds%3600;
-		int prehours = preminutes%60;
-		return(prehours);
+		return(preminutes%60);
 	}
 
 	public void	GameCenterReportManager()
@@ -1277,7 +1268,7 @@ public class Main : MonoBehaviour
 			"cn_ach_moneymoneymoney", "cn_hinthoarder"
 		};
 
-		for(int loop = 0; loop < 10; ++loop)
+		for(int loop = 0; loop < PlayerProgress.MAXACHIEVEMENTS; ++loop)
 		{
 			SocialGamingManager.system.ReportAchievement(theirAchievementsIDs[loop], Achievements.achievementPerCent[loop]);
 		}
@@ -1293,11 +1284,11 @@ public class Main : MonoBehaviour
 		// Set up a local notificationfor when the sale is about to run out
 		if(PlayerProgress.AreCoinsOnSale() || PlayerProgress.AreStarsOnSale())
 		{
-			int startTimeIntoDay = 60 * 60 * 24;
-			int EndTime = (PlayerProgress.SaleEndDate + 1) * startTimeIntoDay;
+			int secondsPerDay = 60 * 60 * 24;
+			int EndTime = (PlayerProgress.SaleEndDate + 1) * secondsPerDay;
 
 			DateTime dt = DateTime.Now;
-			int timeNow = (int)(dt.Ticks / TimeSpan.TicksPerDay) * startTimeIntoDay +
+			int timeNow = (int)(dt.Ticks / TimeSpan.TicksPerDay) * secondsPerDay +
 				dt.TimeOfDay.Hours * 60 * 60 + 
 					dt.TimeOfDay.Minutes * 60 +
 					dt.TimeOfDay.Seconds;
@@ -1348,8 +1339,8 @@ public class Main : MonoBehaviour
 				{
 					if(Time.time > PlayerProgress.salepromotiontimer)
 					{
-						int timezone = Supersonic.ConfigHandler.GetInt("timeBetweenSalePopUps");
-						PlayerProgress.salepromotiontimer = (int)(Time.time + timezone);
+						int timeBetweenSalePopUps = Supersonic.ConfigHandler.GetInt("timeBetweenSalePopUps");
+						PlayerProgress.salepromotiontimer = (int)(Time.time + timeBetweenSalePopUps);
 						
 						Popup.comp.bringonPopup(Popup.popuplist.POPUP_PROMOTE_A_SALE);
 						SeeIfSaleOfferSunburstShown();
