@@ -264,13 +264,13 @@ public class GameScreen1 : MonoBehaviour
 
 	public void setUpCelebButtons()
 	{
-		bool noobFlag = false;
+		bool isPlayerEntering = false;
 		// Resuming the saved question with the issue unfinished: the stored answer position and
 		// wrong tries are restored instead of being reshuffled.
 		if(Main.comp.GameData.num == PlayerProgress.GetQuestionSaveStatus())
 		{			
 			if(PlayerProgress.HasCurrentIssueBeenCompleted() == false)
-				noobFlag = true;
+				isPlayerEntering = true;
 		}
 		incorrectAnswerGiven = false;
 
@@ -281,8 +281,6 @@ public class GameScreen1 : MonoBehaviour
 		int num = Main.comp.GameData.numInTypeList;
 	
 	
-		string temp = null;
-		
 		TextWhite.text = Questions.comp.QuestionType1[num].question;	
 		
 		celebs[0] = Questions.comp.QuestionType1[num].celeb1;		
@@ -293,12 +291,12 @@ public class GameScreen1 : MonoBehaviour
 
 		// The correct celeb is always celeb1. It is swapped into a random slot from 0 to 3, and a
 		// resume reuses the saved slot.
-		int rand = Random.Range(0,4);
-		if(noobFlag)
-			rand = PlayerProgress.GetQuestionHintUsed();
+		int correctIndex = Random.Range(0,4);
+		if(isPlayerEntering)
+			correctIndex = PlayerProgress.GetQuestionHintUsed();
 		
 
-		Main.comp.GameData.correctAnswerButton1 = rand;
+		Main.comp.GameData.correctAnswerButton1 = correctIndex;
 		
 		tmp = celebs[Main.comp.GameData.correctAnswerButton1];		
 		celebs[Main.comp.GameData.correctAnswerButton1] = celebs[0];		
@@ -316,7 +314,7 @@ public class GameScreen1 : MonoBehaviour
 		Main.comp.RewardStars.SetActive(false);
 
 		//if newbie clear buttons and make attempt - because someone not on lantern who failed last time would carry on this settings - misleading
-		if(noobFlag == false)
+		if(isPlayerEntering == false)
 		{
 			// On a new attempt, clears the saved wrong tries and saves the answer slot, so a
 			// resume shows the same layout.
@@ -325,17 +323,17 @@ public class GameScreen1 : MonoBehaviour
 				PlayerProgress.SetLetter(i,0);			
 			}
 			
-			PlayerProgress.SetQuestionHintUsed(rand);
+			PlayerProgress.SetQuestionHintUsed(correctIndex);
 			PlayerProgress.SetQuestionSaveStatus(Main.comp.GameData.num,false);
 		}
 
 		//make the buttons and display the incorrect image and eggclock/blocker on buttons where appropriate (new attempt)
 		for(int i=0; i<4; i++)
 		{
-			if(noobFlag)
+			if(isPlayerEntering)
 			{
-				int blank = PlayerProgress.GetLetter(i);
-				if(blank == 1)
+				int status = PlayerProgress.GetLetter(i);
+				if(status == 1)
 				{
 					//display incorrect image and eggclock/blocker:
 					
@@ -372,11 +370,7 @@ public class GameScreen1 : MonoBehaviour
 			if(i==3)
 				button = Button4;
 			
-			temp = celebs[i];
-			
-			if(!Celeb.comp.TrySetSprite(temp,button))	
-			{
-			}
+			Celeb.comp.TrySetSprite(celebs[i],button);
 		}
 	}
 

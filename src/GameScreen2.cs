@@ -310,7 +310,6 @@ public class GameScreen2 : MonoBehaviour {
 			gotFact = false;
 		}
 
-		if (Celeb.comp.TrySetSprite (celebStr, CelebImage) == false) {
-		}
+		Celeb.comp.TrySetSprite (celebStr, CelebImage);
     }
 }

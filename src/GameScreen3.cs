@@ -85,68 +85,68 @@ public class GameScreen3 : MonoBehaviour {
 				if ( (Main.comp.GameData.correctAnswerButton1 == buttonNumPressed) ||
 					 (Main.comp.GameData.correctAnswerButton2 == buttonNumPressed) ||
 					 (Main.comp.GameData.correctAnswerButton3 == buttonNumPressed) ) {
-					bool chainedEnd = false;
+					bool allAnswersFound = false;
 					numCorrectAnswersFound++;
 					if (numCorrectAnswersFound >= 3) {
-						chainedEnd = true;
+						allAnswersFound = true;
 					}
 
 					if (buttonNumPressed == 0) {
 						Correct1.SetActive (true);
-						if (chainedEnd == false) {
+						if (allAnswersFound == false) {
 							OverlayWhite1.SetActive (true);
 						}
 					}
 					if (buttonNumPressed == 1) {
 						Correct2.SetActive (true);
-						if (chainedEnd == false) {
+						if (allAnswersFound == false) {
 							OverlayWhite2.SetActive (true);
 						}
 					}
 					if (buttonNumPressed == 2) {
 						Correct3.SetActive (true);
-						if (chainedEnd == false) {
+						if (allAnswersFound == false) {
 							OverlayWhite3.SetActive (true);
 						}
 					}
 					if (buttonNumPressed == 3) {
 						Correct4.SetActive (true);
-						if (chainedEnd == false) {
+						if (allAnswersFound == false) {
 							OverlayWhite4.SetActive (true);
 						}
 					}
 					if (buttonNumPressed == 4) {
 						Correct5.SetActive (true);
-						if (chainedEnd == false) {
+						if (allAnswersFound == false) {
 							OverlayWhite5.SetActive (true);
 						}
 					}
 					if (buttonNumPressed == 5) {
 						Correct6.SetActive (true);
-						if (chainedEnd == false) {
+						if (allAnswersFound == false) {
 							OverlayWhite6.SetActive (true);
 						}
 					}
 					if (buttonNumPressed == 6) {
 						Correct7.SetActive (true);
-						if (chainedEnd == false) {
+						if (allAnswersFound == false) {
 							OverlayWhite7.SetActive (true);
 						}
 					}
 					if (buttonNumPressed == 7) {
 						Correct8.SetActive (true);
-						if (chainedEnd == false) {
+						if (allAnswersFound == false) {
 							OverlayWhite8.SetActive (true);
 						}
 					}
 					if (buttonNumPressed == 8) {
 						Correct9.SetActive (true);
-						if (chainedEnd == false) {
+						if (allAnswersFound == false) {
 							OverlayWhite9.SetActive (true);
 						}
 					}
 
-					if (chainedEnd == true) {
+					if (allAnswersFound == true) {
 						Main.comp.screenTouched = false;
 						Main.comp.allowTakeOffFact = false;
 					} else {
@@ -343,26 +343,25 @@ public class GameScreen3 : MonoBehaviour {
 
 		incorrectAnswerGiven = false;
 		Button button = null;
-		string[] correctAnswerStrings = new string[9];
-		string[] temp1AnswerStrings = new string[3];
+		string[] celebs = new string[9];
+		string[] rightCelebs = new string[3];
 		string tempStr;
 
 		int index = Main.comp.GameData.numInTypeList;
-		string celebStr = null;
 		TextWhite.text = Questions.comp.QuestionType3[index].question;
 
-		correctAnswerStrings[0] = Questions.comp.QuestionType3[index].celeb1;
-		correctAnswerStrings[1] = Questions.comp.QuestionType3[index].celeb2;
-		correctAnswerStrings[2] = Questions.comp.QuestionType3[index].celeb3;
-		correctAnswerStrings[3] = Questions.comp.QuestionType3[index].celeb4;
-		correctAnswerStrings[4] = Questions.comp.QuestionType3[index].celeb5;
-		correctAnswerStrings[5] = Questions.comp.QuestionType3[index].celeb6;
-		correctAnswerStrings[6] = Questions.comp.QuestionType3[index].celeb7;
-		correctAnswerStrings[7] = Questions.comp.QuestionType3[index].celeb8;
-		correctAnswerStrings[8] = Questions.comp.QuestionType3[index].celeb9;
+		celebs[0] = Questions.comp.QuestionType3[index].celeb1;
+		celebs[1] = Questions.comp.QuestionType3[index].celeb2;
+		celebs[2] = Questions.comp.QuestionType3[index].celeb3;
+		celebs[3] = Questions.comp.QuestionType3[index].celeb4;
+		celebs[4] = Questions.comp.QuestionType3[index].celeb5;
+		celebs[5] = Questions.comp.QuestionType3[index].celeb6;
+		celebs[6] = Questions.comp.QuestionType3[index].celeb7;
+		celebs[7] = Questions.comp.QuestionType3[index].celeb8;
+		celebs[8] = Questions.comp.QuestionType3[index].celeb9;
 
 		for (int x = 0; x < 3; ++x) {
-			temp1AnswerStrings[x] = correctAnswerStrings[x];
+			rightCelebs[x] = celebs[x];
 		}
 
 		for (int x = 0; x < 3; ++x) {
@@ -373,20 +372,20 @@ public class GameScreen3 : MonoBehaviour {
 				PlayerProgress.SetSlotSave (x, num);
 			}
 
-			tempStr = correctAnswerStrings [num];
-			correctAnswerStrings [num] = correctAnswerStrings [x];
-			correctAnswerStrings [x] = tempStr;
+			tempStr = celebs [num];
+			celebs [num] = celebs [x];
+			celebs [x] = tempStr;
 		}
 
 
 		for (int x = 0; x < 9; ++x) {
-			if (temp1AnswerStrings [0] == correctAnswerStrings [x]) {
+			if (rightCelebs [0] == celebs [x]) {
 				Main.comp.GameData.correctAnswerButton1 = x;
 			}
-			if (temp1AnswerStrings [1] == correctAnswerStrings [x]) {
+			if (rightCelebs [1] == celebs [x]) {
 				Main.comp.GameData.correctAnswerButton2 = x;
 			}
-			if (temp1AnswerStrings [2] == correctAnswerStrings [x]) {
+			if (rightCelebs [2] == celebs [x]) {
 				Main.comp.GameData.correctAnswerButton3 = x;
 			}
 		}
@@ -496,10 +495,7 @@ public class GameScreen3 : MonoBehaviour {
 			if (x == 6) { button = Button7; }
 			if (x == 7) { button = Button8; }
 			if (x == 8) { button = Button9; }
-			celebStr = correctAnswerStrings [x];
-
-			if (Celeb.comp.TrySetSprite (celebStr, button) == false) {
-			}
+			Celeb.comp.TrySetSprite (celebs [x], button);
 		}
     }
 }

@@ -227,7 +227,7 @@ public class GameScreen4 : MonoBehaviour
 		incorrectAnswerGiven = false;
 
 		Button currentButton = null;
-		string[] images = new string[4];
+		string[] answers = new string[4];
 		string swap;
 		int num = Main.comp.GameData.numInTypeList;
 		string currentPhotoName = null;
@@ -244,10 +244,10 @@ public class GameScreen4 : MonoBehaviour
 			gotFact = false;		
 		}
 	
-		images[0] = Questions.comp.QuestionType4[num].answer1;
-		images[1] = Questions.comp.QuestionType4[num].answer2;
-		images[2] = Questions.comp.QuestionType4[num].answer3;
-		images[3] = Questions.comp.QuestionType4[num].answer4;
+		answers[0] = Questions.comp.QuestionType4[num].answer1;
+		answers[1] = Questions.comp.QuestionType4[num].answer2;
+		answers[2] = Questions.comp.QuestionType4[num].answer3;
+		answers[3] = Questions.comp.QuestionType4[num].answer4;
 
 		// The correct answer starts at a random slot in 0..3; because answer1 is moved into that
 		// slot below, answer1 is always taken as the right answer.
@@ -257,17 +257,17 @@ public class GameScreen4 : MonoBehaviour
 		if (foundSavedIssue)
 			Main.comp.GameData.correctAnswerButton1 = PlayerProgress.GetQuestionHintUsed();
 
-		// Swap the correct answer (answer1, held in images[0]) with whatever sits at the chosen
+		// Swap the correct answer (answer1, held in answers[0]) with whatever sits at the chosen
 		// slot. For example, with slot 2, answer3 moves to button 1 and answer1 moves to button 3.
-		swap = images[Main.comp.GameData.correctAnswerButton1];
+		swap = answers[Main.comp.GameData.correctAnswerButton1];
 		
-		images[Main.comp.GameData.correctAnswerButton1] = images[0];
-		images[0] = swap;
+		answers[Main.comp.GameData.correctAnswerButton1] = answers[0];
+		answers[0] = swap;
 		
-		Answer1.text = images[0];
-		Answer2.text = images[1];
-		Answer3.text = images[2];
-		Answer4.text = images[3];
+		Answer1.text = answers[0];
+		Answer2.text = answers[1];
+		Answer3.text = answers[2];
+		Answer4.text = answers[3];
 
 		Answer1.fontSize = 98;
 		Answer1.lineSpacing = 1f;
@@ -362,7 +362,7 @@ public class GameScreen4 : MonoBehaviour
 				currentPhotoName = Questions.comp.QuestionType4 [num].celeb2;
 			}
 
-			if (!Celeb.comp.TrySetSprite(currentPhotoName, currentButton)) { }
+			Celeb.comp.TrySetSprite(currentPhotoName, currentButton);
 		}	
 	}
 }

@@ -267,7 +267,7 @@ public class GameScreen5 : MonoBehaviour
 				currentPhotoName = Questions.comp.QuestionType5[num].image2;
 			}
 			
-			if (!Celeb.comp.TrySetSprite(currentPhotoName, currentButton)) { }
+			Celeb.comp.TrySetSprite(currentPhotoName, currentButton);
 		}	
 	}
 	
@@ -290,7 +290,6 @@ public class GameScreen5 : MonoBehaviour
 		string[] images = new string[6];
 		string swap;
 		int num = Main.comp.GameData.numInTypeList;
-		string currentPhotoName = null;
 	
 		images[0] = Questions.comp.QuestionType5[num].celeb1;
 		images[1] = Questions.comp.QuestionType5[num].celeb2;
@@ -377,9 +376,7 @@ public class GameScreen5 : MonoBehaviour
 				currentButton = Button6;
 			}
 			
-			currentPhotoName = images[ii];
-			
-			if (!Celeb.comp.TrySetSprite(currentPhotoName, currentButton)) { }
+			Celeb.comp.TrySetSprite(images[ii], currentButton);
 		}
 	}
 }

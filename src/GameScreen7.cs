@@ -173,18 +173,18 @@ public class GameScreen7 : MonoBehaviour {
 	/// then raises subGameCorrectAnswerGivenFlag) and a wrong one marks the try as wrong.
 	/// </summary>
 	private void checkAnswer(){
-		string name = "";
+		string spelled = "";
 		for (int k = 0; k < answer.Length; ++k) {
 			if (answer[k] == ' ') {
-				name += " ";
+				spelled += " ";
 			} else if (slotButton[k] < 0) {
 				return;
 			} else {
-				name += letters[slotButton[k]];
+				spelled += letters[slotButton[k]];
 			}
 		}
 
-		if (name == answer) {
+		if (spelled == answer) {
 			AnagramSolvedStatus = 1;
 			Correct.SetActive(true);
 			PlayerProgress.UpdateCelebsIdentified();
