@@ -411,7 +411,7 @@ public class PlayerProgress
             
 
 			// The volumes are read back from Main here rather than kept in sync by the setters.
-			// This means a SetMusicAndSfxVolume call followed by a save picks up the current
+			// This means a SetMusicAndSfxVolumeSave call followed by a save picks up the current
 			// sliders.
 			MusicVol = (int)(Main.comp.musicVolume*1000.0f);
 			SFXVol = (int)(Main.comp.sfxVolume*1000.0f);
@@ -605,8 +605,7 @@ public class PlayerProgress
 	{
 		System.DateTime t;
 		t = System.DateTime.Now;
-		int a=t.TimeOfDay.Seconds;
-		if((a & 0x1)==0)
+		if((t.TimeOfDay.Seconds & 0x1)==0)
 		{
 			AorB=0;
 		}
@@ -1033,13 +1032,13 @@ public class PlayerProgress
     /// </summary>
     public static int GetNumIssuesCompleted()
     {
-        int NumOpened = 0;
+        int NumCompleted = 0;
         for (int i = 0; i < MAXISSUES; i++)
         {
             if (issueStatus[i] >= 21)
-                NumOpened++;
+                NumCompleted++;
         }
-        return NumOpened;
+        return NumCompleted;
     }
 	
 	public static int GetNumIssuesOpened()
@@ -1066,13 +1065,13 @@ public class PlayerProgress
 	
 	public static int GetNumSpecialsCompleted()
 	{
-		int NumOpened = 0;
+		int NumCompleted = 0;
         for(int i=0;i<MAXISSUES;i++)
         {
             if (issueStatus[i] >= 21 && isThisASpecialIssue(i))
-                NumOpened++;
+                NumCompleted++;
         }
-        return NumOpened;
+        return NumCompleted;
 	}
 	
     public static int GetIssueStatus(int issue)
@@ -1150,9 +1149,7 @@ public class PlayerProgress
         if(NumSeconds<10) seconds="0"+NumSeconds.ToString();
         else seconds=NumSeconds.ToString();
 
-        string finalstring = minutes + ":" + seconds;
-        
-        return finalstring;
+        return minutes + ":" + seconds;
         
     }
     public static void Setlikedonfacebook(int onoff)
@@ -1262,7 +1259,7 @@ public class PlayerProgress
 	
 
 	
-	public static void SetMusicAndSfxVolume()
+	public static void SetMusicAndSfxVolumeSave()
 	{
 		NeedtoSave|=SAVESETTINGS;
 	}
@@ -1309,8 +1306,7 @@ public class PlayerProgress
 	{
 		System.DateTime t;
 		t = System.DateTime.Now;
-		int time=t.DayOfYear*24*60*60+t.TimeOfDay.Hours*60*60+t.TimeOfDay.Minutes*60+t.TimeOfDay.Seconds;
-		return time;
+		return t.DayOfYear*24*60*60+t.TimeOfDay.Hours*60*60+t.TimeOfDay.Minutes*60+t.TimeOfDay.Seconds;
 	}
 	
 	public static bool GetNoMoreRateThisApp()

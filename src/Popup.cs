@@ -219,7 +219,7 @@ public class Popup : MonoBehaviour
 			break;
 		case popuplist.POPUP_PROMOTE_A_SALE:
 			{
-				int timeDiff = (int)((PlayerProgress.SaleEndDate + 1) * 86400);
+				int timeDiff = (PlayerProgress.SaleEndDate + 1) * 86400;
 
 				if (PlayerProgress.AreWeDoingOffer ()) {
 					timeDiff = PlayerProgress.SpecialOfferTimeStamp - PlayerProgress.GetTimeStamp ();	//ideally would call a time server but this will do
@@ -293,7 +293,7 @@ public class Popup : MonoBehaviour
 								Main.comp.setUpFlurryAnalyticsEvent (Main.flurryEvent.FE_STARS_PURCHASED_ITEM3);
 								PurchaseID = "StarsPack3";
 							}
-							setupPurchasedItem (0, obj);					
+							setupPurchasedItem (purchasetype.STAR_PURCHASE, obj);					
 						} else {
 							int iCoins = Exchange.comp.GetCoinsForItemNumber (gPackNum);
 							if (PlayerProgress.AreCoinsOnSale () || PlayerProgress.AreCoinsOnSpecialOffer ()) {
@@ -314,7 +314,7 @@ public class Popup : MonoBehaviour
 								Main.comp.setUpFlurryAnalyticsEvent (Main.flurryEvent.FE_COINS_PURCHASED_ITEM3);
 								PurchaseID = "CoinsPack3";
 							}
-							setupPurchasedItem (1, obj);
+							setupPurchasedItem (purchasetype.COIN_PURCHASE, obj);
 						}
 						Main.comp.setUpFlurryAnalyticsEvent (Main.flurryEvent.FE_PURCHASE_MADE);	
 						Main.comp.setCoinAndStarText ();
@@ -359,7 +359,7 @@ public class Popup : MonoBehaviour
 
 
 
-	public void setupPurchasedItem(int type, GameObject obj)
+	public void setupPurchasedItem(purchasetype type, GameObject obj)
 	{
 		obj.GetComponent<PopupMisc> ().PurchasedItem.SetActive (true);
 		Vector2 v;
@@ -395,7 +395,7 @@ public class Popup : MonoBehaviour
 		Text t = obj.GetComponent<PopupMisc> ().PurchasedItemTitleText.GetComponent<Text> ();
 		int iamount = 0;
 		Text t2 = obj.GetComponent<PopupMisc> ().PurchasedItemAmountText.GetComponent<Text> ();
-		if (type == 0) {
+		if (type == purchasetype.STAR_PURCHASE) {
 			if (gPackNum == 0) {
 				purchasedItemSpriteImage.sprite = obj.GetComponent<PopupMisc> ().Star_Store_Small;
 			}
@@ -638,23 +638,22 @@ public class Popup : MonoBehaviour
 
 	private void checkPurchaseOptionOn(int packNum, GameObject obj, purchasetype pType)
 	{
-		int itemNum = packNum;
-		Button b = obj.GetComponent<PopupMisc>().PurchaseButton [itemNum].GetComponent<Button> ();
+		Button b = obj.GetComponent<PopupMisc>().PurchaseButton [packNum].GetComponent<Button> ();
 		if (!arePurchasesAvailable ()) {
-			if ((obj.GetComponent<PopupMisc>().PurchaseButton [itemNum].activeSelf) && (!b.interactable)) {
+			if ((obj.GetComponent<PopupMisc>().PurchaseButton [packNum].activeSelf) && (!b.interactable)) {
 				//already off
 			} else {
-				obj.GetComponent<PopupMisc>().PurchaseButton [itemNum].SetActive(true);	
+				obj.GetComponent<PopupMisc>().PurchaseButton [packNum].SetActive(true);	
 				b.interactable = false;
-				setUpAmount(obj, itemNum, pType);
+				setUpAmount(obj, packNum, pType);
 			}
 		} else {
-			if ((obj.GetComponent<PopupMisc>().PurchaseButton [itemNum].activeSelf) && b.interactable) {
+			if ((obj.GetComponent<PopupMisc>().PurchaseButton [packNum].activeSelf) && b.interactable) {
 				//nothing to do
 			} else {
-				obj.GetComponent<PopupMisc>().PurchaseButton [itemNum].SetActive(true);	
+				obj.GetComponent<PopupMisc>().PurchaseButton [packNum].SetActive(true);	
 				b.interactable = true;
-				setUpAmount(obj, itemNum, pType);
+				setUpAmount(obj, packNum, pType);
 				bool hadSale = false;
 				if ((PlayerProgress.AreStarsOnSale () && (pType == purchasetype.STAR_PURCHASE))
 				    || (PlayerProgress.AreCoinsOnSale () && (pType == purchasetype.COIN_PURCHASE))
@@ -669,7 +668,7 @@ public class Popup : MonoBehaviour
 							go = obj.GetComponent<PopupMisc> ().Sunburst3;
 						}
 						go.SetActive (true);
-						GameObject newParent = obj.GetComponent<PopupMisc> ().PurchaseButton [itemNum];
+						GameObject newParent = obj.GetComponent<PopupMisc> ().PurchaseButton [packNum];
 						go.transform.SetParent (newParent.transform, false);
 						Vector2 v = go.transform.GetComponent<RectTransform> ().anchoredPosition;
 						v.x = 145.0f;
@@ -684,10 +683,10 @@ public class Popup : MonoBehaviour
 						hadSale = true;
 					}
 				} 
-				if ((itemNum == 2) && (!hadSale)) {
+				if ((packNum == 2) && (!hadSale)) {
 					GameObject go = obj.GetComponent<PopupMisc> ().Sunburst;
 					go.SetActive (true);
-					GameObject newParent = obj.GetComponent<PopupMisc> ().PurchaseButton [itemNum];
+					GameObject newParent = obj.GetComponent<PopupMisc> ().PurchaseButton [packNum];
 					go.transform.SetParent (newParent.transform, false);
 					Vector2 v = go.transform.GetComponent<RectTransform> ().anchoredPosition;
 					v.x = 145.0f;
@@ -714,7 +713,7 @@ public class Popup : MonoBehaviour
 
 	public void setSalesCountdown(GameObject obj)
 	{
-		int timeDiff = (int)((PlayerProgress.SaleEndDate + 1) * 86400);
+		int timeDiff = (PlayerProgress.SaleEndDate + 1) * 86400;
 
 		if (PlayerProgress.AreWeDoingOffer ()) {
 			timeDiff = PlayerProgress.SpecialOfferTimeStamp - PlayerProgress.GetTimeStamp ();	//ideally would call a time server but this will do
@@ -746,7 +745,7 @@ public class Popup : MonoBehaviour
 	}
 
 
-	private void setPurchaseCoinsObjectsOn2(GameObject obj) {
+	private void setPurchaseCoinsObjectsOn(GameObject obj) {
 		obj.GetComponent<PopupMisc> ().background1.SetActive(true);
 		obj.GetComponent<PopupMisc> ().XButton.SetActive(true);
 		seeIfBackButtonOn (obj);
@@ -853,7 +852,7 @@ public class Popup : MonoBehaviour
 	}
 
 
-	private void setPurchaseStarsObjectsOn2(GameObject obj)
+	private void setPurchaseStarsObjectsOn(GameObject obj)
 	{
 		obj.GetComponent<PopupMisc> ().background1.SetActive(true);
 		obj.GetComponent<PopupMisc> ().XButton.SetActive(true);
@@ -970,7 +969,7 @@ public class Popup : MonoBehaviour
 		seeIfBackButtonOn (obj);
 		obj.GetComponent<PopupMisc> ().TopMessage.SetActive(true);
 		obj.GetComponent<PopupMisc> ().BottomMessage.SetActive(true);
-		Text t = obj.GetComponent<PopupMisc> ().textTop.GetComponent<Text>();
+		Text t = obj.GetComponent<PopupMisc> ().textTop;
 		t.text = Supersonic.TextHandler.GetString ("CAPStarsMess");
 
 		setBottomMess (obj);
@@ -982,7 +981,7 @@ public class Popup : MonoBehaviour
 		seeIfBackButtonOn (obj);
 		obj.GetComponent<PopupMisc> ().TopMessage.SetActive(true);
 		obj.GetComponent<PopupMisc> ().BottomMessage.SetActive(true);
-		Text t = obj.GetComponent<PopupMisc> ().textTop.GetComponent<Text>();
+		Text t = obj.GetComponent<PopupMisc> ().textTop;
 		t.text = Supersonic.TextHandler.GetString ("CAPCoinsMess");
 
 		setBottomMess (obj);
@@ -1049,8 +1048,8 @@ public class Popup : MonoBehaviour
 		if (b) {		
 			t = obj.GetComponent<PopupMisc> ().GetMoreFreeCoinsAdText.GetComponent<Text> ();
 
-			int iStars = Supersonic.ConfigHandler.GetInt ("videoAdRewardCoins");
-			string s = Supersonic.TextHandler.GetString ("watchadMess") + "\n" + iStars + " " + Supersonic.TextHandler.GetString ("freeCoinMess");
+			int iCoins = Supersonic.ConfigHandler.GetInt ("videoAdRewardCoins");
+			string s = Supersonic.TextHandler.GetString ("watchadMess") + "\n" + iCoins + " " + Supersonic.TextHandler.GetString ("freeCoinMess");
 
 			t.text = s;
 
@@ -1174,8 +1173,8 @@ public class Popup : MonoBehaviour
 
 		float fheight = 12.0f;
 		float fheight2 = 8.0f;
-		int ifont = (int)(((float)Screen.height * fheight) / 100.0f);
-		int ifont2 = (int)(((float)Screen.height * fheight2) / 100.0f);
+		int ifont = (int)((Screen.height * fheight) / 100.0f);
+		int ifont2 = (int)((Screen.height * fheight2) / 100.0f);
 
 
 		//best fonts 68 and 45
@@ -1435,7 +1434,7 @@ public class Popup : MonoBehaviour
 		obj.GetComponent<PopupMisc> ().AchievementFlashingImageObject.SetActive (false);
 
 		int i;
-		for (i = 0; i < 10; i++) {
+		for (i = 0; i < PlayerProgress.MAXACHIEVEMENTS; i++) {
 			obj.GetComponent<PopupMisc> ().AchievementItemObject [i].SetActive (true);
 			t = obj.GetComponent<PopupMisc> ().AchievementTitleObject [i].GetComponent<Text> ();
 			string s = "achievementtitle"+(i+1)+"Mess";
@@ -1682,7 +1681,7 @@ public class Popup : MonoBehaviour
 		t = obj.GetComponent<PopupMisc> ().SaleText3Object.GetComponent<Text>();
 		s = Supersonic.TextHandler.GetString ("saletimeremainingMess");
 		s += "\n";
-		int timeDiff = (int)((PlayerProgress.SaleEndDate + 1) * 86400);
+		int timeDiff = (PlayerProgress.SaleEndDate + 1) * 86400;
 		System.DateTime date = System.DateTime.Now;
 		int currentTimeStamp = ((10000 * date.Year) + (100 * date.Month) + date.Day) * 86400;
 		currentTimeStamp += date.TimeOfDay.Hours * 60 * 60;
@@ -1769,13 +1768,13 @@ public class Popup : MonoBehaviour
 		setAllObjectsOff (obj);
 		switch (popupID) {
 		case popuplist.POPUP_STARSTORE:
-			setPurchaseStarsObjectsOn2 (obj);
+			setPurchaseStarsObjectsOn (obj);
 			break;
 		case popuplist.POPUP_MORE_STARS:
 			setMoreStarsObjectsOn (obj);
 			break;
 		case popuplist.POPUP_COINSTORE:
-			setPurchaseCoinsObjectsOn2 (obj);
+			setPurchaseCoinsObjectsOn (obj);
 			break;
 		case popuplist.POPUP_MORE_COINS:
 			setMoreCoinsObjectsOn (obj);
@@ -1966,7 +1965,7 @@ public class Popup : MonoBehaviour
 		
 		if (audioChangedFlag) {
 			audioChangedFlag = false;
-			PlayerProgress.SetMusicAndSfxVolume ();
+			PlayerProgress.SetMusicAndSfxVolumeSave ();
 		}
 
 		if (whichPopupOn == 0) {
