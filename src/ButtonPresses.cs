@@ -39,7 +39,7 @@ public class ButtonPresses : MonoBehaviour
         Main.comp.GameScreenComponents.GetComponent<Animator>().SetTrigger("BringOnGameScreenComponents");
         Main.comp.MenuBarBackButton.SetActive(false);
         Main.comp.IssueSelect2.SetActive(true);
-		SelectIssue2.comp.setIssueNumberToFirstOpenIssue();
+		SelectIssue2.comp.setIssueNumberToLastOpenIssue();
         SelectIssue2.comp.setIssueCovers();
         SelectIssue2.comp.beingTouched = false;
         Main.comp.SeeIfSaleOfferSunburstShown();
@@ -423,7 +423,7 @@ public class ButtonPresses : MonoBehaviour
             Main.comp.backToIssueSelectFlag = 3;
             Main.comp.MenuBarBackButton.SetActive(false);
             Sfx.instance.Play("backbutton_2");
-            SelectIssue2.comp.setIssueNumberToFirstOpenIssue();
+            SelectIssue2.comp.setIssueNumberToLastOpenIssue();
             return;
         }
 

@@ -126,7 +126,7 @@ public class SelectIssue2 : MonoBehaviour {
 					}
 					// Carries the overshoot past the slot into the next step, so a fast fling
 					// keeps moving across several issues instead of snapping at each one.
-					float sjump = temppos.y - (float) finishY[0];
+					float sjump = temppos.y - finishY[0];
 					issueNumber--;
 					setIssueCovers();
 					setStartPosDownSwipe(sjump);
@@ -159,7 +159,7 @@ public class SelectIssue2 : MonoBehaviour {
 						ySpeed = 0.0f;
 						return true;
 					}
-					float sjump = temppos.y - (float) finishY[0];
+					float sjump = temppos.y - finishY[0];
 					issueNumber++;
 					setIssueCovers();
 					setStartPosUpSwipe(sjump);
@@ -178,10 +178,10 @@ public class SelectIssue2 : MonoBehaviour {
 	void Update () {
 		// Makes the middle badge wobble between -20 and 20 degrees. Negative values are mapped
 		// into 340..360 to match the rotation convention.
-		float timeInSecs = Mathf.Sin(Time.time * 3);
-		timeInSecs *= 20;
-		if (timeInSecs < 0) {
-			timeInSecs = 360 + timeInSecs;
+		float tAngle = Mathf.Sin(Time.time * 3);
+		tAngle *= 20;
+		if (tAngle < 0) {
+			tAngle = 360 + tAngle;
 		}
 		
 		int tStatus = PlayerProgress.GetIssueStatus(issueNumber);
@@ -190,7 +190,7 @@ public class SelectIssue2 : MonoBehaviour {
 			Circles[1].transform.eulerAngles = new Vector3(0,0,357);
 		}
 		else {
-			Circles[1].transform.eulerAngles = new Vector3(0,0,timeInSecs);
+			Circles[1].transform.eulerAngles = new Vector3(0,0,tAngle);
 		}
 		Vector3 temppos;
 		// While the finger is down, ySpeed is applied as a direct drag with no decay. Stepping
@@ -315,11 +315,11 @@ public class SelectIssue2 : MonoBehaviour {
 		}
 	}
 	
-	//cover is the issue and whichObj is the bonus sticker wrapper 0 to 7
-	public void setStickerAlpha(int cover, int whichObj) {
+	//whichObj is the bonus sticker wrapper 0 to 7
+	public void setStickerAlpha(int issue, int whichObj) {
 		bool turnOn = true;
 		
-		int tStatus = PlayerProgress.GetIssueStatus(cover);
+		int tStatus = PlayerProgress.GetIssueStatus(issue);
 		// Status 21 or higher means finished. Unfinished bonus stickers are drawn at 150/255
 		// alpha, and finished ones fully opaque.
 		if (tStatus >= 21) {
@@ -567,14 +567,13 @@ public class SelectIssue2 : MonoBehaviour {
 				bottomTextMiddleCircle.text = Supersonic.TextHandler.GetString("playMess"); //"PLAY!";
 				bottomTextMiddleCircle.fontSize = 70;
 			} else {//user must pay to play
-				string tKey = "CostToOpen" + issueNumber;
-				int tKeyVal = Supersonic.ConfigHandler.GetInt(tKey);
-				if (tKeyVal == 0) {
+				int tCost = Supersonic.ConfigHandler.GetInt("CostToOpen" + issueNumber);
+				if (tCost == 0) {
                     bottomTextMiddleCircle.text = "COST FREE!";
                 } else {
                     // The trailing spaces leave room for the star icon that is switched on next to
                     // the cost.
-                    bottomTextMiddleCircle.text = "COST " + tKeyVal + "     ";
+                    bottomTextMiddleCircle.text = "COST " + tCost + "     ";
                     middleCircleStar.SetActive(true);
                 }
                 bottomTextMiddleCircle.fontSize = 55;
@@ -767,18 +766,18 @@ public class SelectIssue2 : MonoBehaviour {
 		setFinishVals(4, 0, 2.0f);
 		
 //set the two back ground images
-		int tCoverNum=0;
+		int tIssueNumber=0;
 		int tIssueCoverNum;
 		
 		// Refreshes the cover that appears behind the centre (issueNumber + 1, slot 4) and the
 		// lower slot that comes into view (issueNumber + 4). Past 49 that lower slot is hidden.
 		for (int i=0; i < 2; i++) {
 			if (i == 0) {
-				tCoverNum = issueNumber + 1;
+				tIssueNumber = issueNumber + 1;
 				whichCover = 4;
 			}
 			else {
-				tCoverNum = issueNumber + 4;
+				tIssueNumber = issueNumber + 4;
 				divMod = issueNumber % 3;
 				if (divMod == 0) {
 					whichCover = 5;
@@ -790,28 +789,28 @@ public class SelectIssue2 : MonoBehaviour {
 					whichCover = 7;
 				}
 			}
-			if (tCoverNum > 49 && i > 0) {
+			if (tIssueNumber > 49 && i > 0) {
 				IssueActive[whichCover].SetActive(false);
 			}
 			else {
 				// Slot 4 is clamped to 49 rather than hidden, because the centre is never left
 				// empty.
-				if (tCoverNum > 49) {
-					tCoverNum = 49;
+				if (tIssueNumber > 49) {
+					tIssueNumber = 49;
 				}			
-				if (tCoverNum % 5 == 4) {//it is a bonus
+				if (tIssueNumber % 5 == 4) {//it is a bonus
 					BonusSticker[whichCover].SetActive(true);
-					setStickerAlpha(tCoverNum, whichCover);
+					setStickerAlpha(tIssueNumber, whichCover);
 				}
 				else {
 					BonusSticker[whichCover].SetActive(false);
 				}
-				int tStatus = PlayerProgress.GetIssueStatus(tCoverNum);
+				int tStatus = PlayerProgress.GetIssueStatus(tIssueNumber);
 				if (tStatus == -1) {//locked
 					issueWrapperImage[whichCover].sprite = IssueLocked;
 				}
 				else {//unlocked
-				 	tIssueCoverNum = PlayerProgress.getIssueRandOrder(tCoverNum);
+				 	tIssueCoverNum = PlayerProgress.getIssueRandOrder(tIssueNumber);
 					if (tStatus < 21) {
 						issueWrapperImage[whichCover].sprite = PartLocked;
 						issueGlossImage[whichCover].sprite = IssueCovers[tIssueCoverNum];
@@ -921,17 +920,17 @@ public class SelectIssue2 : MonoBehaviour {
 		}
 		
 		
-		int tCoverNum=0;
+		int tIssueNumber=0;
 		int whichCoverIndex=0;
 		for (int i=0; i < 2; i++) {
 			if (i == 0) {
-				tCoverNum = issueNumber - 1;
+				tIssueNumber = issueNumber - 1;
 				whichCoverIndex = 4;
 			}
 			else {
 				// The upper slot that comes into view holds issueNumber - 4. Below 0 that slot is
 				// hidden, while slot 4 is clamped to issue 0.
-				tCoverNum = issueNumber - 4;
+				tIssueNumber = issueNumber - 4;
 				divMod = issueNumber % 3;
 				if (divMod == 0) {
 					whichCoverIndex = 2;
@@ -943,26 +942,26 @@ public class SelectIssue2 : MonoBehaviour {
 					whichCoverIndex = 1;
 				}
 			}
-			if (tCoverNum < 0 && i > 0) {
+			if (tIssueNumber < 0 && i > 0) {
 				IssueActive[whichCoverIndex].SetActive(false);
 			}
 			else {
-				if (tCoverNum < 0) {
-					tCoverNum = 0;
+				if (tIssueNumber < 0) {
+					tIssueNumber = 0;
 				}
-				if (tCoverNum % 5 == 4) {//it is a bonus
+				if (tIssueNumber % 5 == 4) {//it is a bonus
 					BonusSticker[whichCoverIndex].SetActive(true);
-					setStickerAlpha(tCoverNum, whichCoverIndex);
+					setStickerAlpha(tIssueNumber, whichCoverIndex);
 				}
 				else {
 					BonusSticker[whichCoverIndex].SetActive(false);
 				}
-				int tStatus = PlayerProgress.GetIssueStatus(tCoverNum);
+				int tStatus = PlayerProgress.GetIssueStatus(tIssueNumber);
 				if (tStatus == -1) {//locked
 					issueWrapperImage[whichCoverIndex].sprite = IssueLocked;
 				}
 				else {//unlocked
-				 	int tIssueCoverNum = PlayerProgress.getIssueRandOrder(tCoverNum);
+				 	int tIssueCoverNum = PlayerProgress.getIssueRandOrder(tIssueNumber);
 					if (tStatus < 21) {
 						issueWrapperImage[whichCoverIndex].sprite = PartLocked;
 						issueGlossImage[whichCoverIndex].sprite = IssueCovers[tIssueCoverNum];
@@ -1120,9 +1119,9 @@ public class SelectIssue2 : MonoBehaviour {
 	/// shows the last unlocked issue. For example, if issues 0-4 are open and 5 is locked, the
 	/// count reaches 5 and the result is 4. If issue 0 is locked, the result is -1.
 	/// </summary>
-	public void setIssueNumberToFirstOpenIssue() {
+	public void setIssueNumberToLastOpenIssue() {
 		issueNumber = 0;
-		for (int i=0; i < 50; i++) {
+		for (int i=0; i < PlayerProgress.MAXISSUES; i++) {
 			int tStatus = PlayerProgress.GetIssueStatus(i);
 			if (tStatus == -1) {
 				break;
