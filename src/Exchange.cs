@@ -52,11 +52,11 @@ public class Exchange : MonoBehaviour {
         for (int i = 0; i < 20; i++)
             exchangedata[i].type = exchangeType.No_Type;
 
-        string settext = "CN_Exchange";
+        string textName = "CN_Exchange";
         if (PlayerProgress.GetAorB() == 1)
-            settext = "CN_Exchange_B";
+            textName = "CN_Exchange_B";
 
-        string s = Data.instance.GetText(settext);
+        string s = Data.instance.GetText(textName);
 
 
         TextUtils.LineFilter filter = new TextUtils.LineFilter();
@@ -75,12 +75,12 @@ public class Exchange : MonoBehaviour {
             // Column 0 is ignored. Columns 1 to 8 are type, price tier, currency, item ID, base
             // amount, extra free, name and name2. A row with fewer than 9 non-empty columns
             // throws.
-            string[] params2 = line.Split(new char[] { '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] columns = line.Split(new char[] { '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
 
             // An unknown type string still takes a slot, stored as No_Type, so it counts toward
             // numItems but is skipped by every per-type lookup.
             exchangeType type = exchangeType.No_Type;
-            switch (params2[1])
+            switch (columns[1])
             {
                 case "Buy_Stars":
                     type = exchangeType.Buy_Stars;
@@ -101,13 +101,13 @@ public class Exchange : MonoBehaviour {
             }
 
             exchangedata[exchnum].type = type;
-            int.TryParse(params2[2], out exchangedata[exchnum].pricetier);
-            exchangedata[exchnum].currency = params2[3];
-            exchangedata[exchnum].itemID = params2[4];
-            int.TryParse(params2[5], out exchangedata[exchnum].baseamount);
-            int.TryParse(params2[6], out exchangedata[exchnum].extrafree);
-            exchangedata[exchnum].name = params2[7];
-            exchangedata[exchnum].name2 = params2[8];
+            int.TryParse(columns[2], out exchangedata[exchnum].pricetier);
+            exchangedata[exchnum].currency = columns[3];
+            exchangedata[exchnum].itemID = columns[4];
+            int.TryParse(columns[5], out exchangedata[exchnum].baseamount);
+            int.TryParse(columns[6], out exchangedata[exchnum].extrafree);
+            exchangedata[exchnum].name = columns[7];
+            exchangedata[exchnum].name2 = columns[8];
 
             exchnum++;
         }
@@ -302,18 +302,12 @@ public class Exchange : MonoBehaviour {
 	/// </summary>
 	public int GetStarsForItemNumber(int num)
 	{
-		int getstars = 0;	
-		getstars = comp.GetBaseAmountForStarsPackNumber(num);
-		getstars += comp.GetExtraFreeForStarsPackNumber(num);
-		return getstars;
+		return comp.GetBaseAmountForStarsPackNumber(num) + comp.GetExtraFreeForStarsPackNumber(num);
 	}
 	
 	public int GetCoinsForItemNumber(int num)
 	{
-		int getcoins = 0;	
-		getcoins = comp.GetBaseAmountForCoinsPackNumber(num);
-		getcoins += comp.GetExtraFreeForCoinsPackNumber(num);
-		return getcoins;
+		return comp.GetBaseAmountForCoinsPackNumber(num) + comp.GetExtraFreeForCoinsPackNumber(num);
 	}
 
 	/// <summary>
@@ -323,20 +317,20 @@ public class Exchange : MonoBehaviour {
 	public int CalculateSaleExtraCoins(int packNum)
 	{
 		int saleBonus = PlayerProgress.GetCoinsBonusPercentage();
-		int baseCoinsInPack = GetCoinsForItemNumber(packNum);
+		int coinsInPack = GetCoinsForItemNumber(packNum);
 
-		baseCoinsInPack = baseCoinsInPack * saleBonus/100;
+		coinsInPack = coinsInPack * saleBonus/100;
 
-		return baseCoinsInPack;
+		return coinsInPack;
 	}
 
 	public int CalculateSaleExtraStars(int packNum)
 	{
 		int saleBonus = PlayerProgress.GetStarsBonusPercentage();
-		int baseStarsInPack = GetStarsForItemNumber(packNum);
-		baseStarsInPack = baseStarsInPack * saleBonus/100;
+		int starsInPack = GetStarsForItemNumber(packNum);
+		starsInPack = starsInPack * saleBonus/100;
 		
-		return baseStarsInPack;
+		return starsInPack;
 	}
 
 	public int HowManyItems()
