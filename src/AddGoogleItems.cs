@@ -14,12 +14,10 @@ public class AddGoogleItems : MonoBehaviour
 			// relies on to have the static instance already set.
 			googlePlay.AddComponent<GoogleSocialGamingLookUpData>();
 			
-			// Ten slots, one per achievement pair assigned below; adding an achievement means
-			// growing this size and the loop bound together.
-			GoogleSocialGamingLookUpData.instance.achievements = new GoogleSocialGamingLookUpData.LookupMap[10];
+			GoogleSocialGamingLookUpData.instance.achievements = new GoogleSocialGamingLookUpData.LookupMap[PlayerProgress.MAXACHIEVEMENTS];
 			// Every slot is created before any alias or id is set, so no entry is left null and
 			// each starts at a current value of zero.
-			for( int i = 0; i < 10; i++ )
+			for( int i = 0; i < PlayerProgress.MAXACHIEVEMENTS; i++ )
 			{
 				GoogleSocialGamingLookUpData.instance.achievements[i] = new GoogleSocialGamingLookUpData.LookupMap();
 				GoogleSocialGamingLookUpData.instance.achievements[i].currentValue = 0;

@@ -42,7 +42,7 @@ public class AndroidCB : CommonCB
 			// done is declared before onFinished so the handler can unsubscribe itself after the
 			// first finish event.
 			Action done = null;
-			Action<string, string> onFinished = delegate(string loc, string s)
+			Action<string, string> onFinished = delegate(string loc, string reason)
 			{
 				done();
 				SHOW_INTERSTITIAL_END();
@@ -64,9 +64,9 @@ public class AndroidCB : CommonCB
 		SHOW_MORE_APPS_BEGIN(onCompletionAction);
 		
 		Action done = null;
-		Action<string, string> onFinished = delegate(string loc, string s)
+		Action<string, string> onFinished = delegate(string loc, string reason)
 		{
-			switch (s)
+			switch (reason)
 			{
 			// Each of these ends the page; the handler then removes itself, so the page ends once.
 			case "dismiss":

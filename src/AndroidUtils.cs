@@ -39,8 +39,7 @@ public static class AndroidUtils {
 			string filepath = file.Call<string>("getPath");
 			// Appends the expansion folder to the external storage root, e.g.
 			// "/storage/emulated/0" becomes "/storage/emulated/0/Android/obb".
-			string combine = string.Empty + filepath + "/Android/obb";
-			return combine;
+			return filepath + "/Android/obb";
 		}	
 	}
 

@@ -171,7 +171,6 @@ public class CelebPanel : MonoBehaviour
         print("UnloadUnusedAssets");
         // Waits one frame after the component is destroyed, then unloads.
         yield return null;
-        var op = Resources.UnloadUnusedAssets();
-        yield return op;
+        yield return Resources.UnloadUnusedAssets();
     }
 }

@@ -109,8 +109,7 @@ public abstract class CommonAMA : AMASystem
 
 	public override bool IsInterstitialLoaded()
 	{
-		IsInterstitialAdReady val = AmazonMobileAdsImpl.Instance.IsInterstitialAdReady();
-		return val.BooleanValue;
+		return AmazonMobileAdsImpl.Instance.IsInterstitialAdReady().BooleanValue;
 	}
 
 	public override bool ShowInterstitial(Action onCompletionAction)
@@ -119,8 +118,8 @@ public abstract class CommonAMA : AMASystem
 		{
 			// Returns false when nothing is ready or the SDK refuses to show, and the callback is
 			// then never invoked.
-			AdShown brshown = AmazonMobileAdsImpl.Instance.ShowInterstitialAd();
-			if (brshown.BooleanValue)
+			AdShown shown = AmazonMobileAdsImpl.Instance.ShowInterstitialAd();
+			if (shown.BooleanValue)
 			{
 				StartCoroutine(ShowInterstitialCR(onCompletionAction));
 				return true;

@@ -204,8 +204,7 @@ public class DownloadPNG : MonoBehaviour
 
     IEnumerator UnloadUnusedAssetsCR()
     {
-        var op = Resources.UnloadUnusedAssets();
-        yield return op;
+        yield return Resources.UnloadUnusedAssets();
     }
 
     [Tweak(Label = "Download PNG From Web", IsEnabled = "CanDownload")]
@@ -226,8 +225,7 @@ public class DownloadPNG : MonoBehaviour
 
     private bool CanDownload()
     {
-        // Key 0 is PNGFROMWEB.
-        return textures[0] == null;
+        return textures[PNGFROMWEB] == null;
     }
 
     private IEnumerator DownloadCR(WWW www)

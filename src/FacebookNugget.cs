@@ -111,11 +111,11 @@ public class FacebookNugget : MonoBehaviour {
 										
 		if(string.Compare(eventName, "FE_PURCHASE_MADE") == 0)
 		{
-			FB.LogAppEvent(eventName, (float)tier, data);
+			FB.LogAppEvent(eventName, tier, data);
 		}
 		else
 		{
-			FB.LogAppEvent(eventName, (float)tier, data);
+			FB.LogAppEvent(eventName, tier, data);
 		}
     }//LogEvent
     

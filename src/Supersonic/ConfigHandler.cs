@@ -104,8 +104,7 @@ namespace Supersonic {
             if (KeyExists(key)) {
                 key = key.ToLower();
                 string[] val = m_Dictionary[key];
-                string s = val[index];
-                return s;
+                return val[index];
             }
             return string.Empty;
         }

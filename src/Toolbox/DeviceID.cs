@@ -63,7 +63,7 @@ namespace Toolbox
                 { 
                     // Each byte becomes two uppercase hex digits joined by colons. For example,
                     // bytes 0A and 1B give "0A:1B".
-                    mac = mac + string.Format("{0}", bytes[i].ToString("X2"));
+                    mac = mac + bytes[i].ToString("X2");
                     if (i != bytes.Length - 1)
                     {
                         mac = mac + ":";
@@ -81,8 +81,7 @@ namespace Toolbox
                    {
                         hashString += hashBytes[j].ToString("X2");
                    }
-                   string sha1 = hashString; 
-                   MacAddresses.Add(sha1);
+                   MacAddresses.Add(hashString);
                 }
             }
             // The cursor is reset so that GetNextMacAddress starts from the second entry.
