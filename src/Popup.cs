@@ -1683,7 +1683,7 @@ public class Popup : MonoBehaviour
 		s += "\n";
 		int timeDiff = (PlayerProgress.SaleEndDate + 1) * 86400;
 		System.DateTime date = System.DateTime.Now;
-		int currentTimeStamp = ((10000 * date.Year) + (100 * date.Month) + date.Day) * 86400;
+		int currentTimeStamp = (int)(date.Ticks / System.TimeSpan.TicksPerDay) * 86400;
 		currentTimeStamp += date.TimeOfDay.Hours * 60 * 60;
 		currentTimeStamp += date.TimeOfDay.Minutes * 60;
 		currentTimeStamp += date.TimeOfDay.Seconds;		
